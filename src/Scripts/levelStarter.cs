@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class levelStarter : MonoBehaviour {
+
+	public builderCubeData builderCubeDataScript;
+
+	void OnGUI () {
+		if (GUI.Button(new Rect(Screen.width/2-100,50,200,50),"BEGIN LEVEL")) {
+			string problem = builderCubeDataScript.testLevelComplete();
+			if (problem == string.Empty) {
+				Application.LoadLevel("loadLevel");
+			}
+			else {
+				print (problem);
+			}
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class confetti : MonoBehaviour {
+
+	void Awake(){
+		particleSystem.enableEmission=false;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class fakeSnakeController : MonoBehaviour {
+
+    public bool dragging = false;
+}
