@@ -53,6 +53,11 @@ public class levelMenu : MonoBehaviour {
 			PlayerPrefs.SetString("levelMode", "CUSTOM");
 		}else{
 			PlayerPrefs.SetString("levelMode", "STORY");
+			for (int i=0; i<50; i++){
+				if (levels.getLevelData(i) == levelStrings[index]){
+					PlayerPrefs.SetInt("levelNumber", i);
+				}
+			}
 		}
 		
 		Application.LoadLevel("levelTitle");

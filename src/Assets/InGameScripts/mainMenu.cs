@@ -119,7 +119,7 @@ public class mainMenu : MonoBehaviour {
 					if (Screen.height - Input.mousePosition.y > rect.yMin){
 						if (Screen.height - Input.mousePosition.y < rect.yMax){
 							deactivate();
-							StartCoroutine(switchLevel(.75f, "optionsMenu"));
+							StartCoroutine(switchLevel(.75f, "buildLevel"));
 						}
 					}
 				}

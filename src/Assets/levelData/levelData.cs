@@ -163,13 +163,13 @@ public class levelData : MonoBehaviour
                     levelIndex = j;
                 }
             }
-            if (PlayerPrefs.HasKey("currentLevelNum"))
+            if (PlayerPrefs.HasKey("levelNumber"))
             {
-                levelIndex = PlayerPrefs.GetInt("currentLevelNum");
+                levelIndex = PlayerPrefs.GetInt("levelNumber");
             }
             if (levelIndex != -1)
             {
-                if (PlayerPrefs.GetInt("levelUnlocked_" + levelIndex.ToString()) == 1)
+                if (PlayerPrefs.GetInt(levels.getLevelData(levelIndex).Substring(145)) == 1)
                 {
                     int groupEnd;
                     if (levelIndex < 10)
@@ -190,14 +190,14 @@ public class levelData : MonoBehaviour
                     }
                     for (int k = levelIndex; k < groupEnd; k++)
                     {
-                        if (PlayerPrefs.GetInt("levelUnlocked_" + k.ToString()) == 0)
+                        if (PlayerPrefs.GetInt(levels.getLevelData(k).Substring(145)) == 0)
                         {
-                            PlayerPrefs.SetInt("levelUnlocked_" + k.ToString(), 1);
+                            PlayerPrefs.SetInt(levels.getLevelData(k).Substring(145), 1);
                             break;
                         }
                     }
                 }
-                PlayerPrefs.SetInt("levelUnlocked_" + levelIndex.ToString(), 2);
+                PlayerPrefs.SetInt(levels.getLevelData(levelIndex).Substring(145), 2);
             }
         }
         return true;

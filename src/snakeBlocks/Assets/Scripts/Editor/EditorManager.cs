@@ -498,7 +498,7 @@ public class editorManager : MonoBehaviour
                     Vector3 newPosition = hitObject.transform.position + 
                             hitObject.GetComponent<editorCubeFace>().offset;
                     if( (validPosition(newPosition, hitObject.transform.parent.position, selectedBlockType))
-                        &&   (editorGUIScript.openMenu == editorGUI.menuType.NONE)
+                        &&   (editorGUIScript.openMenu == editorGUI.editorMenu.NOTHING)
                         &&   !guiBeingPressed )
                     {
                         addCube(selectedBlockType, newPosition, hitObject.transform.parent.position);
@@ -512,7 +512,7 @@ public class editorManager : MonoBehaviour
                         Vector3 newPosition = hitObject.transform.position + 
                                 hitObject.GetComponent<editorCubeFace>().offset;
                         if( (validPosition(newPosition, hitObject.transform.parent.position, levelData.blockType.NOTHING))
-                            &&   (editorGUIScript.openMenu == editorGUI.menuType.NONE)
+                            &&   (editorGUIScript.openMenu == editorGUI.editorMenu.NOTHING)
                             &&   !guiBeingPressed)
                         {
                             pauseDrag = true;
