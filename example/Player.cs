@@ -20,7 +20,7 @@ public class Player {
 
 	public void Start(string scene) {
 		if (!Runtime.LoadScene(scene)) Runtime.log("scene " + scene + " is not built here");
-		Frames(1);
+		Wait(1);
 	}
 
 	public void Frames(int count) {
@@ -38,7 +38,10 @@ public class Player {
 			case "click": Click(Number(words[1]), Number(words[2])); break;
 			case "tap": Tap(rest); break;
 			case "press": Press(rest); break;
-			case "drag": Drag(words[1], Number(words[2]), Number(words[3])); break;
+			case "drag":
+				if (words.Length > 4) Drag(new Vector3(Number(words[1]), Number(words[2])), Number(words[3]), Number(words[4]));
+				else Drag(words[1], Number(words[2]), Number(words[3]));
+				break;
 			case "key": Key(rest); break;
 			case "type":
 				GUI.typed = rest;
@@ -114,8 +117,10 @@ public class Player {
 
 	public void Drag(string name, float dx, float dy) {
 		GameObject go = Find(name);
-		if (!go) return;
-		Vector3 p = ScreenPoint(go);
+		if (go) Drag(ScreenPoint(go), dx, dy);
+	}
+
+	public void Drag(Vector3 p, float dx, float dy) {
 		Input.SetMouse(p.x, p.y);
 		Frames(1);
 		Input.SetMouseButton(0, true);
@@ -158,7 +163,7 @@ public class Player {
 	public void Show() {
 		Runtime.log("scene: " + Runtime.sceneName);
 		foreach (GUI.Item item in GUI.drawn) {
-			if (item.kind != "texture" && OnScreen(item) && item.text != "") Runtime.log("  " + item.kind + ": " + item.text.Replace("\n", " / "));
+			if (OnScreen(item) && item.text != "") Runtime.log("  " + item.kind + ": " + item.text.Replace("\n", " / "));
 		}
 		foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType<TextMesh>()) {
 			if (text.text != "" && text.color.a > 0 && (!text.renderer || text.renderer.enabled) && Visible(text.gameObject)) Runtime.log("  text " + text.gameObject.name + ": " + text.text.Replace("\n", " / "));

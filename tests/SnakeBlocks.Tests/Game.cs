@@ -38,4 +38,20 @@ public class Game {
 	}
 
 	public T Find<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(); }
+
+	// Drags a snake's head one grid step the way a player would: out past the pick radius, along that axis on screen.
+	public Game Grow(string start, float dx, float dy, float dz) {
+		Vector3 head = player.Find(start).transform.position;
+		Vector3 a = Camera.main.WorldToScreenPoint(head), b = Camera.main.WorldToScreenPoint(head + new Vector3(dx, dy, dz));
+		Vector2 dir = (Vector2)(b - a);
+		dir = dir / dir.magnitude * (0.075f * Screen.height + 10);
+		return Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {2}", start, dir.x, dir.y));
+	}
+
+	// A level string: cells given as letter and x, y, z; then the block counts of the five snakes (-1 absent) and the name.
+	public static string Level(string cells, int[] counts, string name) {
+		char[] grid = new string('A', 125).ToCharArray();
+		foreach (string cell in cells.Split(' ')) grid[(cell[3] - '0') + (cell[2] - '0') * 5 + (cell[1] - '0') * 25] = cell[0];
+		return new string(grid) + "00000325" + "0" + counts.Count(c => c >= 0) + string.Concat(counts.Select(c => c < 0 ? "-1" : c.ToString("00"))) + name;
+	}
 }

@@ -1,0 +1,73 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StoryTests {
+	static string Start(int i) { return "blueStart,greenStart,orangeStart,purpleStart,redStart".Split(',')[i]; }
+
+	static Game Play(string level, int levelNumber = -1) {
+		Game g = new Game();
+		if (levelNumber >= 0) PlayerPrefs.SetInt("levelNumber", levelNumber);
+		PlayerPrefs.SetString("levelString", level);
+		g.player.Start("gameLevel");
+		return g;
+	}
+
+	[Fact]
+	public void PlayingAStoryLevelFromLevelSelectWinsIt() {
+		Game g = new Game("levelSelect").Run("press 1 SNAKE", "press FIRST STEPS", "wait 5");
+		Assert.Equal("gameLevel", Runtime.sceneName);
+		g.Grow("blueStart", 0, 0, 1).Grow("blueStart", 0, 0, 1);
+		Assert.True(g.Find<levelData>().won);
+		Assert.Contains("text levelCompleteText:", g.Shown());
+		Assert.Empty(Runtime.errors);
+	}
+
+	[Fact]
+	public void SnakeGrowsOnlyIntoFreeCellsInsideTheGridWhileItHasBlocks() {
+		Game g = Play(Game.Level("C000 B100 H004", new[] { 2, -1, -1, -1, -1 }, "RULES"));
+		levelData data = g.Find<levelData>();
+		g.Grow("blueStart", -1, 0, 0).Grow("blueStart", 1, 0, 0);
+		Assert.Equal(2, data.numBlocks[0]);
+		Assert.Equal(levelData.blockType.WALL, data.blockArray[1, 0, 0]);
+		g.Grow("blueStart", 0, 0, 1).Grow("blueStart", 0, 0, 1).Grow("blueStart", 0, 0, 1);
+		Assert.Equal(0, data.numBlocks[0]);
+		Assert.Equal(levelData.blockType.BLUESTART, data.blockArray[0, 0, 2]);
+		Assert.Equal(levelData.blockType.NOTHING, data.blockArray[0, 0, 3]);
+		Assert.Contains("text count: 0", g.Shown());
+		Assert.Empty(Runtime.errors);
+	}
+
+	[Fact]
+	public void DraggingBackTheIconAndBackspaceRetractAndGiveBackTargets() {
+		Game g = Play(Game.Level("C000 L001 H004 G444 B443", new[] { 4, -1, -1, -1, 3 }, "RETRACT"));
+		levelData data = g.Find<levelData>();
+		g.Grow("blueStart", 0, 0, 1);
+		Assert.Equal(levelData.blockType.BLUESTART, data.blockArray[0, 0, 1]);
+		g.Grow("blueStart", 0, 0, -1);
+		Assert.Equal(levelData.blockType.REDTARGET, data.blockArray[0, 0, 1]);
+		Assert.Equal(4, data.numBlocks[0]);
+		Assert.DoesNotContain(Runtime.Objects(), o => o.name.StartsWith("blueSnakeBlock"));
+		g.Grow("blueStart", 0, 0, 1).Grow("blueStart", 0, 0, 1).Run("tap snakeButton1");
+		Assert.Equal(3, data.numBlocks[0]);
+		g.Run("key Backspace");
+		Assert.Equal(4, data.numBlocks[0]);
+		Assert.Equal(new Vector3(0, 0, 0), g.player.Find("blueStart").transform.position);
+		g.Run("key Backspace");
+		Assert.Equal(4, data.numBlocks[0]);
+		Assert.Empty(Runtime.errors);
+	}
+
+	[Fact]
+	public void LevelIsWonOnlyWhenEverySnakeRestsOnItsTarget() {
+		Game g = Play(Game.Level("C000 H002 G400 L402", new[] { 2, -1, -1, -1, 2 }, "BOTH"));
+		levelData data = g.Find<levelData>();
+		g.Grow("blueStart", 0, 0, 1).Grow("blueStart", 0, 0, 1);
+		Assert.False(data.won);
+		Assert.DoesNotContain("levelCompleteText", g.Shown());
+		g.Grow("redStart", 0, 0, 1).Grow("redStart", 0, 0, 1);
+		Assert.True(data.won);
+		g.Run("tap snakeButton5");
+		Assert.Equal(levelData.blockType.REDSTART, data.blockArray[4, 0, 2]);
+	}
+}
