@@ -183,7 +183,12 @@ public class Player {
 			if (!go.activeInHierarchy || !go.name.StartsWith(prefix)) continue;
 			Vector3 p = go.transform.position;
 			Vector3 s = ScreenPoint(go);
-			Runtime.log(string.Format(CultureInfo.InvariantCulture, "  {0} ({1:0.##}, {2:0.##}, {3:0.##}) on screen {4:0}, {5:0}", go.name, p.x, p.y, p.z, s.x, s.y));
+			string line = string.Format(CultureInfo.InvariantCulture, "  {0} ({1:0.##}, {2:0.##}, {3:0.##})", go.name, p.x, p.y, p.z);
+			if (s.z > 0) line += string.Format(CultureInfo.InvariantCulture, " on screen {0:0}, {1:0}", s.x, s.y);
+			Renderer r = go.renderer;
+			if (r && !r.enabled) line += " hidden";
+			else if (r && r.sharedMaterial != null && r.sharedMaterial.color.a < 1) line += " see-through";
+			Runtime.log(line);
 		}
 	}
 }

@@ -273,7 +273,7 @@ public partial class Scenes {
 		gui.snakeButtons = Array(5, i => HudButton("snakeButton" + (i + 1), new Vector3(0, 20, 0), null, null, true));
 		gui.optionsButton = HudButton("optionsButton", new Vector3(0, 20, 0), null);
 		gui.visibilityButton = HudButton("visibilityButton", new Vector3(0, 20, 0), null);
-		gui.invisibleButtonObject = Visual("visibilityIcon", Vector3.zero, gui.visibilityButton);
+		gui.invisibleButtonObject = Visual("visibilityIcon", new Vector3(0, 20, 0), gui.visibilityButton);
 
 		gui.optionMenuObject = Obj("optionsMenu", new Vector3(0, 10, 0));
 		HudButton("resetButton", new Vector3(0, 11.5f, 0), gui.optionMenuObject, "RESET");

@@ -48,7 +48,7 @@ namespace UnityEngine {
 				}
 				return shared;
 			}
-			set { shared = value; owned = true; }
+			set { shared = value; owned = false; }
 		}
 	}
 	public class MeshRenderer : Renderer {}

@@ -70,4 +70,27 @@ public class StoryTests {
 		g.Run("tap snakeButton5");
 		Assert.Equal(levelData.blockType.REDSTART, data.blockArray[4, 0, 2]);
 	}
+
+	[Fact]
+	public void HudTurnsTheCameraShowsThroughWallsMutesResetsAndAsksBeforeLeaving() {
+		Game g = Play(levels.getLevelData(3), 3);
+		g.Run("key RightArrow", "wait 1");
+		Assert.Equal(270, Mathf.Round(GameObject.Find("cameraRig").transform.eulerAngles.y));
+		g.Run("tap visibilityButton");
+		Assert.True(g.Find<buildWallMesh>().invisible);
+		g.Run("tap optionsButton", "tap muteButton");
+		Assert.Contains("text muteText: UNMUTE", g.Shown());
+		Assert.True(g.Find<audioController>().muted);
+		g.Grow("blueStart", 0, 0, 1);
+		Assert.Equal(5, g.Find<levelData>().numBlocks[0]);
+		g.Run("tap resetButton");
+		Assert.Equal(6, g.Find<levelData>().numBlocks[0]);
+		g.Run("tap optionsButton", "tap levelSelectButton");
+		Assert.Contains("text areYouSureText: ARE YOU SURE?", g.Shown());
+		g.Run("tap noButton");
+		Assert.Contains("text resetButtonLabel: RESET", g.Shown());
+		g.Run("tap levelSelectButton", "tap yesButton");
+		Assert.Equal("newMenu", Runtime.sceneName);
+		Assert.Empty(Runtime.errors);
+	}
 }
