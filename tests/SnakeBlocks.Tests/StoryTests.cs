@@ -78,11 +78,11 @@ public class StoryTests {
 		Assert.Equal(270, Mathf.Round(GameObject.Find("cameraRig").transform.eulerAngles.y));
 		g.Run("tap visibilityButton");
 		Assert.True(g.Find<buildWallMesh>().invisible);
+		g.Grow("blueStart", 0, 0, 1);
+		Assert.Equal(5, g.Find<levelData>().numBlocks[0]);
 		g.Run("tap optionsButton", "tap muteButton");
 		Assert.Contains("text muteText: UNMUTE", g.Shown());
 		Assert.True(g.Find<audioController>().muted);
-		g.Grow("blueStart", 0, 0, 1);
-		Assert.Equal(5, g.Find<levelData>().numBlocks[0]);
 		g.Run("tap resetButton");
 		Assert.Equal(6, g.Find<levelData>().numBlocks[0]);
 		g.Run("tap optionsButton", "tap levelSelectButton");
