@@ -109,7 +109,7 @@ namespace UnityEngine {
 			for (Type t = src.GetType(); t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					bool serialized = f.IsPublic || t.Assembly == typeof(Runtime).Assembly || f.IsDefined(typeof(SerializeField), false);
-					if (!serialized || f.IsNotSerialized) continue;
+					if (!serialized) continue;
 					f.SetValue(dst, Remap(f.GetValue(src), map));
 				}
 			}
