@@ -241,7 +241,8 @@ public class guiScript : MonoBehaviour
                     else
                     {
                         PlayerPrefs.SetString("currentLevelName", levels.getLevel(this.levelNumber + 1).Substring(1));
-                        PlayerPrefs.SetInt("currentLevelNumber", this.levelNumber + 1);
+                        PlayerPrefs.SetInt("levelNumber", this.levelNumber + 1);
+                        PlayerPrefs.SetString("levelString", levels.getLevelData(this.levelNumber + 1));
                         Application.LoadLevel("levelTitle");
                     }
                 }

@@ -208,6 +208,7 @@ public class snake : MonoBehaviour {
         endPointPosition = blockList[blockListIndex - 1].position;
         if (lastClicked) {
             if(snakeHeadObject.childCount > 0){ snakeHeadObject.GetChild(0).renderer.enabled = true; }
+            cameraRotatorScript.snakeControllerScript.dragging = snakeActive;
         }
         else {
             if (snakeHeadObject.childCount > 0) { snakeHeadObject.GetChild(0).renderer.enabled = false; }
