@@ -138,9 +138,18 @@ public class Player {
 
 	static string Normal(string text) { return string.Join(" ", text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)).ToLowerInvariant(); }
 
+	// A point of the item, in screen pixels, that no button drawn before it covers (the first button drawn takes a click).
 	static Vector2 ClickPoint(GUI.Item item) {
-		float x = item.kind == "label" ? item.rect.x + Math.Min(10, item.rect.width / 2) : item.rect.x + item.rect.width / 2;
-		return new Vector2(x, Screen.height - (item.rect.y + item.rect.height / 2));
+		float[] parts = { 0.5f, 0.2f, 0.8f, 0.05f, 0.95f };
+		foreach (float fy in parts) {
+			foreach (float fx in parts) {
+				float x = item.kind == "label" ? item.rect.x + Math.Min(10, item.rect.width / 2) : item.rect.x + item.rect.width * fx;
+				Vector2 p = new Vector2(x, item.rect.y + item.rect.height * fy);
+				GUI.Item top = GUI.drawn.FirstOrDefault(i => i.kind == "button" && i.rect.Contains(p));
+				if (top == null || top == item || item.kind != "button") return new Vector2(p.x, Screen.height - p.y);
+			}
+		}
+		return new Vector2(item.rect.x + item.rect.width / 2, Screen.height - (item.rect.y + item.rect.height / 2));
 	}
 
 	static bool OnScreen(GUI.Item item) {
