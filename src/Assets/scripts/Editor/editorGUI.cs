@@ -150,6 +150,7 @@ public class editorGUI : MonoBehaviour {
 				PlayerPrefs.SetString("levelString",levelDataScript.levelString);
 				PlayerPrefs.SetString("editorLevel",levelDataScript.levelString);
 				PlayerPrefs.SetString("levelMode","EDITOR");
+				Application.LoadLevel("loadMenu");
 			}
 
 			GUI.DrawTexture(new Rect(0,yPos1+blockRange*2,deckSize,deckSize),blankButtonTexture);
@@ -331,6 +332,11 @@ public class editorGUI : MonoBehaviour {
 				levelDataScript.cycleFloating();
 				editorStyleScript.refreshStyle();
 			}
+		}
+
+		//PLAY MENU
+		if (openMenu == editorMenu.PLAY) {
+			GUI.Label(new Rect(0,Screen.height/6 - (int)dropDownMenuOffset,Screen.width,blockRange*2),levelErrorMessage);
 		}
 
 		//PUT ICONS ONTOP

@@ -17,11 +17,11 @@ public class loadManager : MonoBehaviour {
 	{
 		fileList = new GameObject[100]; // Initializes file list
 		
-		foreach(var fileName in Directory.GetFiles("Resources")) // For every file in the resources folder
+		for(int n = 0; n < fileHandlingScript.findNumSaves(); n++) // For every save file CLn in the resources folder, in the order of their numbers
 		{
 			if(numFiles < 100)
 			{
-				string levelData = fileHandlingScript.loadSaveFileName(fileName); // Load the file if it is a valid level and save level data as a string
+				string levelData = fileHandlingScript.loadSaveFileNum(n); // Load the file if it is a valid level and save level data as a string
 				
 				if(levelData != string.Empty) // As long as this is a valid level
 				{

@@ -18,18 +18,7 @@ public class yesDeleteFileButton : MonoBehaviour {
 	// Deletes the file and shows the list again without it
 	private void OnMouseUpAsButton()
 	{
-		fileHandling fileHandlingScript = parentButton.loadManagerScript.fileHandlingScript;
-		
-		// The list's fileNum is the button's place in the list, so find the save file that holds this level
-		int numSaves = fileHandlingScript.findNumSaves();
-		for(int n = 0; n < numSaves; n++)
-		{
-			if(fileHandlingScript.loadSaveFileNum(n) == parentButton.levelData)
-			{
-				fileHandlingScript.deleteSaveFile(n);
-				break;
-			}
-		}
+		parentButton.loadManagerScript.fileHandlingScript.deleteSaveFile(parentButton.fileNum); // The list is in the order of the files' numbers
 		Application.LoadLevel(Application.loadedLevel);
 	}
 }
