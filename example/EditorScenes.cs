@@ -11,8 +11,6 @@ public partial class Scenes {
 		builders["exportLevel"] = () => LevelCode(true);
 	}
 
-	static string[] Colours = { "Blue", "Green", "Orange", "Purple", "Red" };
-
 	// A script as the inspector holds it: the public strings and arrays that Unity serializes are empty, not null.
 	static T Script<T>(GameObject go) where T : Component {
 		T script = Add<T>(go);
@@ -45,8 +43,8 @@ public partial class Scenes {
 		manager.editorGUIScript = gui;
 		manager.editorStyleScript = style;
 		manager.editorCubeWallPrefab = Prefab(EditorCube("editorWall", Vector3.zero, null, ""));
-		manager.editorCubeStartPrefabs = Array(5, i => Prefab(EditorCube("editor" + Colours[i] + "Start", Vector3.zero, null, "")));
-		manager.editorCubeTargetPrefabs = Array(5, i => Prefab(EditorCube("editor" + Colours[i] + "Target", Vector3.zero, null, "")));
+		manager.editorCubeStartPrefabs = Array(5, i => Prefab(EditorCube(colours[i] + "EditorStart", Vector3.zero, null, "")));
+		manager.editorCubeTargetPrefabs = Array(5, i => Prefab(EditorCube(colours[i] + "EditorTarget", Vector3.zero, null, "")));
 
 		GameObject floor = Obj("editorFloor", Vector3.zero);
 		for (int x = 0; x < 5; x++) {
@@ -119,9 +117,9 @@ public partial class Scenes {
 		file.dropDownObject = dropDown;
 		file.textMeshObject = entry.transform.Find("levelName").gameObject;
 		file.areYouSureObject = Local(Text("overwriteText", Vector3.zero, "OVERWRITE?", dropDown).gameObject, DropDownPoint(0, -0.3f));
-		file.yesButtonObject = ListButton("overwriteButton", DropDownPoint(-1.5f, 0.1f), dropDown, "YES");
+		file.yesButtonObject = MenuButton("overwriteButton", DropDownPoint(-1.5f, 0.1f), dropDown, "YES");
 		Script<overwriteFileButton>(file.yesButtonObject).buttonOverlay = Overlay(file.yesButtonObject);
-		file.noButtonObject = ListButton("dontOverwriteButton", DropDownPoint(1.5f, 0.1f), dropDown, "NO");
+		file.noButtonObject = MenuButton("dontOverwriteButton", DropDownPoint(1.5f, 0.1f), dropDown, "NO");
 		Script<dontOverwriteFileButton>(file.noButtonObject).buttonOverlay = Overlay(file.noButtonObject);
 		manager.fileButtonPrefab = Prefab(entry);
 
@@ -133,9 +131,9 @@ public partial class Scenes {
 		newFile.textMeshObject = newEntry.transform.Find("levelName").gameObject;
 		newFile.areYouSureObject = Local(Text("nameText", Vector3.zero, "NAME YOUR LEVEL", dropDown).gameObject, DropDownPoint(0, -0.84f));
 		newFile.textAreaObject = Local(Visual("textArea", Vector3.zero, dropDown), DropDownPoint(0, -0.43f));
-		newFile.saveButtonObject = ListButton("saveButton", DropDownPoint(-1.5f, 0.04f), dropDown, "SAVE");
+		newFile.saveButtonObject = MenuButton("saveButton", DropDownPoint(-1.5f, 0.04f), dropDown, "SAVE");
 		Script<newFileButton>(newFile.saveButtonObject).buttonOverlay = Overlay(newFile.saveButtonObject);
-		newFile.cancelButtonObject = ListButton("cancelNewFileButton", DropDownPoint(1.5f, 0.04f), dropDown, "CANCEL");
+		newFile.cancelButtonObject = MenuButton("cancelNewFileButton", DropDownPoint(1.5f, 0.04f), dropDown, "CANCEL");
 		Script<cancelNewFileButton>(newFile.cancelButtonObject).buttonOverlay = Overlay(newFile.cancelButtonObject);
 		newFile.cam = cam;
 		newFile.guiSkin = Skin();
@@ -159,14 +157,14 @@ public partial class Scenes {
 		file.buttonOverlay = Overlay(entry);
 		file.dropDownObject = dropDown;
 		file.textMeshObject = entry.transform.Find("levelName").gameObject;
-		file.loadButtonObject = ListButton("loadButton", DropDownPoint(-1.5f, 0.1f), dropDown, "LOAD");
+		file.loadButtonObject = MenuButton("loadButton", DropDownPoint(-1.5f, 0.1f), dropDown, "LOAD");
 		Script<loadFileButton>(file.loadButtonObject).buttonOverlay = Overlay(file.loadButtonObject);
-		file.deleteButtonObject = ListButton("deleteButton", DropDownPoint(1.5f, 0.1f), dropDown, "DELETE");
+		file.deleteButtonObject = MenuButton("deleteButton", DropDownPoint(1.5f, 0.1f), dropDown, "DELETE");
 		Script<deleteFileButton>(file.deleteButtonObject).buttonOverlay = Overlay(file.deleteButtonObject);
 		file.areYouSureObject = Local(Text("deleteText", Vector3.zero, "DELETE THIS LEVEL?", dropDown).gameObject, DropDownPoint(0, -0.3f));
-		file.yesButtonObject = ListButton("yesDeleteButton", DropDownPoint(-1.5f, 0.1f), dropDown, "YES");
+		file.yesButtonObject = MenuButton("yesDeleteButton", DropDownPoint(-1.5f, 0.1f), dropDown, "YES");
 		Script<yesDeleteFileButton>(file.yesButtonObject).buttonOverlay = Overlay(file.yesButtonObject);
-		file.noButtonObject = ListButton("noDeleteButton", DropDownPoint(1.5f, 0.1f), dropDown, "NO");
+		file.noButtonObject = MenuButton("noDeleteButton", DropDownPoint(1.5f, 0.1f), dropDown, "NO");
 		Script<noDeleteFileButton>(file.noButtonObject).buttonOverlay = Overlay(file.noButtonObject);
 		manager.fileButtonPrefab = Prefab(entry);
 
@@ -193,7 +191,8 @@ public partial class Scenes {
 		return go;
 	}
 
-	static GameObject ListButton(string name, Vector3 position, GameObject parent, string label) {
+	// A button that the player clicks: its collider, its hidden overlay (first child) and its label.
+	static GameObject MenuButton(string name, Vector3 position, GameObject parent, string label) {
 		GameObject button = Local(Box(name, Vector3.zero, new Vector3(2.6f, 0.4f, 0.1f), 0, parent), position);
 		Visual(name + "Overlay", button.transform.position, button).renderer.enabled = false;
 		Text(name + "Label", button.transform.position, label, button);
@@ -203,9 +202,7 @@ public partial class Scenes {
 	static GameObject Overlay(GameObject button) { return button.transform.GetChild(0).gameObject; }
 
 	static void CancelButton() {
-		GameObject button = Box("cancelButton", new Vector3(0, -4.9f, -1), new Vector3(3, 0.8f, 0.2f), 0);
-		Visual("cancelButtonOverlay", button.transform.position, button).renderer.enabled = false;
-		Text("cancelButtonLabel", button.transform.position, "CANCEL", button);
+		GameObject button = MenuButton("cancelButton", new Vector3(0, -4.9f, -1), null, "CANCEL");
 		Script<cancelButton>(button).buttonOverlay = Overlay(button);
 	}
 
@@ -222,7 +219,7 @@ public partial class Scenes {
 		box.uneditable = export;
 
 		if (export) {
-			GameObject copy = ListButton("copyButton", new Vector3(0, -3, 0), screen, "COPY");
+			GameObject copy = MenuButton("copyButton", new Vector3(0, -3, 0), screen, "COPY");
 			copyButton copier = Script<copyButton>(copy);
 			copier.textScript = box;
 			copier.buttonOverlay = Overlay(copy);
@@ -233,7 +230,7 @@ public partial class Scenes {
 			return;
 		}
 
-		GameObject import = ListButton("importButton", new Vector3(1.6f, -3, 0), screen, "IMPORT");
+		GameObject import = MenuButton("importButton", new Vector3(1.6f, -3, 0), screen, "IMPORT");
 		importButton importer = Script<importButton>(import);
 		importer.parentObject = screen;
 		importer.textScript = box;
@@ -241,14 +238,14 @@ public partial class Scenes {
 		importer.fileHandlingScript = Script<fileHandling>(screen);
 		box.importButtonScript = importer;
 
-		GameObject paste = ListButton("pasteButton", new Vector3(-1.6f, -3, 0), screen, "PASTE");
+		GameObject paste = MenuButton("pasteButton", new Vector3(-1.6f, -3, 0), screen, "PASTE");
 		pasteButton paster = Script<pasteButton>(paste);
 		paster.textScript = box;
 		paster.buttonOverlay = Overlay(paste);
 
 		importer.invalidDialog = Obj("invalidDialog", new Vector3(16, 0, 0), screen);
 		Text("invalidText", new Vector3(16, 1, 0), "INVALID LEVEL CODE", importer.invalidDialog);
-		GameObject retry = ListButton("invalidCodeButton", new Vector3(0, -1, 0), importer.invalidDialog, "TRY AGAIN");
+		GameObject retry = MenuButton("invalidCodeButton", new Vector3(0, -1, 0), importer.invalidDialog, "TRY AGAIN");
 		invalidCodeButton retrier = Script<invalidCodeButton>(retry);
 		retrier.buttonOverlay = Overlay(retry);
 		retrier.importButtonScript = importer;

@@ -56,7 +56,7 @@ public class EditorTests {
 		g.Run("tap nextButton");
 		Assert.Equal("buildLevel", Runtime.sceneName);
 		Assert.Equal(level, g.Find<levelData>().levelString);
-		Assert.NotNull(GameObject.Find("editorBlueStart(Clone)"));
+		Assert.NotNull(GameObject.Find("blueEditorStart(Clone)"));
 		Assert.Empty(Runtime.errors);
 	}
 
