@@ -110,7 +110,7 @@ public partial class Scenes {
 		saveManager manager = Script<saveManager>(list);
 		manager.fileHandlingScript = Script<fileHandling>(list);
 
-		GameObject entry = ListEntry("levelFile", "", 1.81f);
+		GameObject entry = ListEntry("levelFile", "");
 		GameObject dropDown = entry.transform.Find("dropDown").gameObject;
 		saveFileListButton file = Script<saveFileListButton>(entry);
 		file.buttonOverlay = Overlay(entry);
@@ -123,7 +123,7 @@ public partial class Scenes {
 		Script<dontOverwriteFileButton>(file.noButtonObject).buttonOverlay = Overlay(file.noButtonObject);
 		manager.fileButtonPrefab = Prefab(entry);
 
-		GameObject newEntry = ListEntry("newSaveFile", "NEW FILE", 2.5f);
+		GameObject newEntry = ListEntry("newSaveFile", "NEW FILE");
 		dropDown = newEntry.transform.Find("dropDown").gameObject;
 		newSaveFileListButton newFile = Script<newSaveFileListButton>(newEntry);
 		newFile.buttonOverlay = Overlay(newEntry);
@@ -151,7 +151,7 @@ public partial class Scenes {
 		loadManager manager = Script<loadManager>(list);
 		manager.fileHandlingScript = Script<fileHandling>(list);
 
-		GameObject entry = ListEntry("levelFile", "", 1.81f);
+		GameObject entry = ListEntry("levelFile", "");
 		GameObject dropDown = entry.transform.Find("dropDown").gameObject;
 		loadFileListButton file = Script<loadFileListButton>(entry);
 		file.buttonOverlay = Overlay(entry);
@@ -172,8 +172,8 @@ public partial class Scenes {
 	}
 
 	// A file in a list, built at the origin. The lists turn their entries over (Euler(180, 0, 0)), so an entry's local +y is down the
-	// screen and its local -z is away from the camera: its drop-down waits behind it and slides down below it, stretched by openScale.
-	static GameObject ListEntry(string name, string text, float openScale) {
+	// screen and its local -z is away from the camera: its drop-down waits behind it and slides down below it.
+	static GameObject ListEntry(string name, string text) {
 		GameObject entry = Box(name, Vector3.zero, new Vector3(6, 1.4f, 0.2f), 0);
 		Visual(name + "Overlay", Vector3.zero, entry).renderer.enabled = false;
 		Text("levelName", Vector3.zero, text, entry);
