@@ -19,13 +19,12 @@ namespace UnityEngine {
 	}
 
 	public class GUISkin : Object {
-		public GUIStyle label = new GUIStyle(), button = new GUIStyle(), textArea = new GUIStyle(), textField = new GUIStyle(), box = new GUIStyle();
+		public GUIStyle label = new GUIStyle(), button = new GUIStyle(), textArea = new GUIStyle(), textField = new GUIStyle();
 		public GUISettings settings = new GUISettings();
 	}
 
 	public class GUIContent {
 		public string text = "";
-		public Texture image;
 		public GUIContent() {}
 		public GUIContent(string text) { this.text = text; }
 	}

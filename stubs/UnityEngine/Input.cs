@@ -11,7 +11,7 @@ namespace UnityEngine {
 	public static class Input {
 		static Vector3 mouse, lastMouse;
 		static bool[] held = new bool[3], down = new bool[3], up = new bool[3];
-		static HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+		static HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static int touchCount { get { return 0; } }
@@ -20,7 +20,6 @@ namespace UnityEngine {
 		public static bool GetMouseButtonUp(int button) { return up[button]; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 		public static float GetAxis(string axis) {
 			if (axis == "Mouse X") return (mouse.x - lastMouse.x) * 0.1f;
 			if (axis == "Mouse Y") return (mouse.y - lastMouse.y) * 0.1f;
@@ -35,21 +34,19 @@ namespace UnityEngine {
 		}
 		public static void SetKey(KeyCode key, bool pressed) {
 			if (pressed && keys.Add(key)) keysDown.Add(key);
-			if (!pressed && keys.Remove(key)) keysUp.Add(key);
+			if (!pressed) keys.Remove(key);
 		}
 		internal static void EndFrame() {
 			lastMouse = mouse;
 			down = new bool[3];
 			up = new bool[3];
 			keysDown.Clear();
-			keysUp.Clear();
 		}
 	}
 
 	public static class Time {
 		public static float deltaTime = 1f / 30;
 		public static float time;
-		public static int frameCount;
 	}
 
 	public static class Screen {
@@ -73,7 +70,6 @@ namespace UnityEngine {
 		public static void SetInt(string key, int value) { prefs[key] = value; }
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
 		public static void Save() {}
 		public static SortedDictionary<string, object> All() { return new SortedDictionary<string, object>(prefs); }
@@ -81,7 +77,6 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static int loadedLevel { get { return Array.IndexOf(Runtime.buildOrder, Runtime.sceneName); } }
-		public static string loadedLevelName { get { return Runtime.sceneName; } }
 		public static void LoadLevel(string name) { Runtime.pendingScene = name; }
 		public static void LoadLevel(int index) { LoadLevel(index >= 0 && index < Runtime.buildOrder.Length ? Runtime.buildOrder[index] : index.ToString()); }
 		public static void Quit() { Runtime.Quit(); }

@@ -67,7 +67,6 @@ namespace UnityEngine {
 		}
 
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy { get { return activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value) {
@@ -78,18 +77,12 @@ namespace UnityEngine {
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		public Component GetComponent(Type type) {
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) {
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) {
 			Component c = (Component)Activator.CreateInstance(type);
@@ -103,10 +96,6 @@ namespace UnityEngine {
 			foreach (GameObject go in Runtime.Objects()) if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) {
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
 			List<GameObject> list = new List<GameObject>();
 			foreach (GameObject go in Runtime.Objects()) if (go.tag == tag && go.activeInHierarchy) list.Add(go);
@@ -119,22 +108,11 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return go; } internal set { go = value; } }
 		public Transform transform { get { return go.transform; } }
 		public new string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public Camera camera { get { return go.camera; } }
 		public ParticleSystem particleSystem { get { return go.particleSystem; } }
-		public AudioSource audio { get { return go.audio; } }
-		public Collider collider { get { return go.collider; } }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public T GetComponentInChildren<T>() where T : Component {
-			foreach (Transform t in go.transform.SelfAndDescendants()) {
-				T c = t.gameObject.GetComponent<T>();
-				if (c && t.gameObject.activeInHierarchy) return c;
-			}
-			return null;
-		}
 		public override string ToString() { return go.name + " (" + GetType().Name + ")"; }
 	}
 
@@ -150,7 +128,6 @@ namespace UnityEngine {
 			if (Runtime.Step(routine)) coroutines.Add(routine);
 			return new Coroutine();
 		}
-		public void StopAllCoroutines() { coroutines.Clear(); }
 		public static void print(object message) { Debug.Log(message); }
 
 		internal void Call(string method) {

@@ -58,16 +58,7 @@ namespace UnityEngine {
 		public int[] triangles = new int[0];
 		public Vector3[] normals = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
-		public Vector4[] tangents = new Vector4[0];
-		public void Clear() {
-			vertices = new Vector3[0];
-			triangles = new int[0];
-			normals = new Vector3[0];
-			uv = new Vector2[0];
-			tangents = new Vector4[0];
-		}
 		public void RecalculateBounds() {}
-		public void RecalculateNormals() {}
 	}
 
 	public class MeshFilter : Component {
@@ -82,12 +73,9 @@ namespace UnityEngine {
 		public Color color = Color.white;
 		public Font font;
 		public int fontSize;
-		public TextAnchor anchor;
 	}
 
 	public class Light : Behaviour {
-		public float intensity = 1;
-		public Color color = Color.white;
 	}
 
 	public class AudioSource : Behaviour {
@@ -95,16 +83,13 @@ namespace UnityEngine {
 		public float volume = 1;
 		public float pitch = 1;
 		public bool mute;
-		public bool loop;
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class ParticleSystem : Component {
 		public bool enableEmission = true;
 		public int emitted;
 		public void Emit(int count) { emitted += count; }
-		public void Play() {}
 	}
 }

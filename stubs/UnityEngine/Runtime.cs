@@ -220,7 +220,6 @@ namespace UnityEngine {
 				}
 			}
 			Time.time += Time.deltaTime;
-			Time.frameCount++;
 			Input.EndFrame();
 			if (pendingScene != null) {
 				string next = pendingScene;
