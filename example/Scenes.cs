@@ -20,7 +20,7 @@ public partial class Scenes {
 		builders["mainMenu"] = MainMenu;
 		builders["levelSelect"] = LevelSelect;
 		builders["levelTitle"] = LevelTitle;
-		builders["gameLevel"] = () => GameLevel(false);
+		builders["gameLevel"] = GameLevel;
 		AddStoryScenes();
 		AddEditorScenes();
 		AddOlderScenes();
@@ -158,7 +158,7 @@ public partial class Scenes {
 	// the newer game
 
 
-	public levelData GameLevel(bool editorPreview) {
+	void GameLevel() {
 		GameObject rig = Obj("cameraRig", new Vector3(2, 2, 2));
 		GameObject xRotator = Obj("xRotator", new Vector3(2, 2, 2), rig);
 		xRotator.transform.localRotation = Quaternion.Euler(0, 45, 0);
@@ -253,7 +253,6 @@ public partial class Scenes {
 		rotator.levelDataScript = data;
 
 		Hud(cam.gameObject, hudCam, data, snakes, audio, walls, list);
-		return data;
 	}
 
 	void Hud(GameObject mainCam, Camera hudCam, levelData data, snakeController snakes, audioController audio, buildWallMesh walls, levelList list) {
