@@ -252,10 +252,10 @@ public partial class Scenes {
 		rotator.groundPlanes = new[] { platform };
 		rotator.levelDataScript = data;
 
-		Hud(cam.gameObject, hudCam, data, snakes, audio, walls, list);
+		Hud(hudCam, data, snakes, audio, walls, list);
 	}
 
-	void Hud(GameObject mainCam, Camera hudCam, levelData data, snakeController snakes, audioController audio, buildWallMesh walls, levelList list) {
+	void Hud(Camera hudCam, levelData data, snakeController snakes, audioController audio, buildWallMesh walls, levelList list) {
 		levelGUI gui = Add<levelGUI>(Obj("levelGUI", Vector3.zero));
 		gui.cam = hudCam.gameObject;
 		gui.levelDataScript = data;
