@@ -25,12 +25,9 @@ public partial class Scenes {
 	// the editor
 
 	void BuildLevel() {
-		GameObject rig = Obj("cameraRig", new Vector3(2, 2, 2));
-		GameObject xRotator = Obj("xRotator", new Vector3(2, 2, 2), rig);
-		xRotator.transform.localRotation = Quaternion.Euler(0, 45, 0);
-		Camera cam = MainCamera(Vector3.zero, Vector3.zero, xRotator);
-		cam.transform.localPosition = new Vector3(0, 7, -12.12f);
-		cam.transform.localRotation = Quaternion.Euler(30, 0, 0);
+		Camera cam = CameraRig();
+		GameObject xRotator = cam.transform.parent.gameObject;
+		GameObject rig = xRotator.transform.parent.gameObject;
 
 		levelData data = Script<levelData>(Obj("levelData", Vector3.zero));
 		data.editorMode = true;

@@ -86,6 +86,17 @@ public partial class Scenes {
 		return Add<Camera>(go);
 	}
 
+	// The rig that cameraRotator turns: cameraRig, its child xRotator, and the main camera looking at the grid's centre.
+	public static Camera CameraRig() {
+		GameObject rig = Obj("cameraRig", new Vector3(2, 2, 2));
+		GameObject xRotator = Obj("xRotator", new Vector3(2, 2, 2), rig);
+		xRotator.transform.localRotation = Quaternion.Euler(0, 45, 0);
+		Camera cam = MainCamera(Vector3.zero, Vector3.zero, xRotator);
+		cam.transform.localPosition = new Vector3(0, 7, -12.12f);
+		cam.transform.localRotation = Quaternion.Euler(30, 0, 0);
+		return cam;
+	}
+
 	public static GUISkin Skin() { return new GUISkin(); }
 
 	public static T[] Array<T>(int count, Func<int, T> make) {
@@ -157,14 +168,10 @@ public partial class Scenes {
 
 	// the newer game
 
-
 	void GameLevel() {
-		GameObject rig = Obj("cameraRig", new Vector3(2, 2, 2));
-		GameObject xRotator = Obj("xRotator", new Vector3(2, 2, 2), rig);
-		xRotator.transform.localRotation = Quaternion.Euler(0, 45, 0);
-		Camera cam = MainCamera(Vector3.zero, Vector3.zero, xRotator);
-		cam.transform.localPosition = new Vector3(0, 7, -12.12f);
-		cam.transform.localRotation = Quaternion.Euler(30, 0, 0);
+		Camera cam = CameraRig();
+		GameObject xRotator = cam.transform.parent.gameObject;
+		GameObject rig = xRotator.transform.parent.gameObject;
 		cam.cullingMask = ~(1 << 11);
 		GameObject hud = Obj("hudCamera", new Vector3(0, 0, -10));
 		Camera hudCam = Add<Camera>(hud);
