@@ -21,6 +21,6 @@ public partial class Scenes {
 		demoPromoScreen screen = Add<demoPromoScreen>(Obj("demoPromoScreen", Vector3.zero));
 		screen.promoScreen = promo;
 		screen.promoScreenImage = Tex("promoScreen" + promo);
-		screen.nextLevelString = promo < 4 ? levels.getLevelData(promo * 10 - 6) : "";
+		screen.nextLevelString = promo < 4 ? levels.getLevelData(new int[] {10, 20, 35}[promo - 1]) : "";
 	}
 }

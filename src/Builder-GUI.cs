@@ -133,7 +133,7 @@ public class builderGUI : MonoBehaviour {
 			GetComponent<builderCubeData>().updateString(0,0,0);
 			string checkString = GetComponent<builderCubeData>().testLevelComplete();
 			if (checkString==string.Empty) {
-				Application.LoadLevel("gameLevel");
+				Application.LoadLevel("loadLevel");
 			}
 		}
 		if (GUI.Button(new Rect(0,yOffset+buttonSize,Screen.width,buttonSize),"New level")) {
@@ -248,7 +248,7 @@ public class builderGUI : MonoBehaviour {
 		GetComponent<builderCubeData>().updateString(0,0,0);
 		string checkString = GetComponent<builderCubeData>().testLevelComplete();
 		if (checkString==string.Empty) {
-			Application.LoadLevel("gameLevel");
+			Application.LoadLevel("loadLevel");
 		} else {
 			GUI.Label(new Rect(0,yOffset,Screen.width,buttonSize),checkString);
 			if (GUI.Button(new Rect(Screen.width/2-Screen.width/6,yOffset+buttonSize,Screen.width/3,buttonSize),"OK, SORRY")) {

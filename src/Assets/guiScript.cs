@@ -243,6 +243,7 @@ public class guiScript : MonoBehaviour
                         PlayerPrefs.SetString("currentLevelName", levels.getLevel(this.levelNumber + 1).Substring(1));
                         PlayerPrefs.SetInt("levelNumber", this.levelNumber + 1);
                         PlayerPrefs.SetString("levelString", levels.getLevelData(this.levelNumber + 1));
+                        PlayerPrefs.SetString("levelMode", "STORY");
                         Application.LoadLevel("levelTitle");
                     }
                 }

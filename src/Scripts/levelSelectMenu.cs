@@ -17,6 +17,7 @@ public class levelSelectMenu : MonoBehaviour {
 					PlayerPrefs.SetString("currentLevelName", levels.getLevel(i).Substring(1));
 					PlayerPrefs.SetInt("levelNumber", i);
 					PlayerPrefs.SetString("levelString", levels.getLevelData(i));
+					PlayerPrefs.SetString("levelMode", "STORY");
 					Application.LoadLevel("levelTitle");
 				}
 			}
@@ -25,6 +26,7 @@ public class levelSelectMenu : MonoBehaviour {
 					PlayerPrefs.SetString("currentLevelName", levels.getLevel(i).Substring(1));
 					PlayerPrefs.SetInt("levelNumber", i);
 					PlayerPrefs.SetString("levelString", levels.getLevelData(i));
+					PlayerPrefs.SetString("levelMode", "STORY");
 					Application.LoadLevel("levelTitle");
 				}
 			}
@@ -33,6 +35,7 @@ public class levelSelectMenu : MonoBehaviour {
 					PlayerPrefs.SetString("currentLevelName", levels.getLevel(i).Substring(1));
 					PlayerPrefs.SetInt("levelNumber", i);
 					PlayerPrefs.SetString("levelString", levels.getLevelData(i));
+					PlayerPrefs.SetString("levelMode", "STORY");
 					Application.LoadLevel("levelTitle");
 				}
 			}
@@ -41,6 +44,7 @@ public class levelSelectMenu : MonoBehaviour {
 					PlayerPrefs.SetString("currentLevelName", levels.getLevel(i).Substring(1));
 					PlayerPrefs.SetInt("levelNumber", i);
 					PlayerPrefs.SetString("levelString", levels.getLevelData(i));
+					PlayerPrefs.SetString("levelMode", "STORY");
 					Application.LoadLevel("levelTitle");
 				}
 			}
@@ -49,6 +53,7 @@ public class levelSelectMenu : MonoBehaviour {
 					PlayerPrefs.SetString("currentLevelName", levels.getLevel(i).Substring(1));
 					PlayerPrefs.SetInt("levelNumber", i);
 					PlayerPrefs.SetString("levelString", levels.getLevelData(i));
+					PlayerPrefs.SetString("levelMode", "STORY");
 					Application.LoadLevel("levelTitle");
 				}
 			}
@@ -57,6 +62,7 @@ public class levelSelectMenu : MonoBehaviour {
 					PlayerPrefs.SetString("currentLevelName", levels.getLevel(i).Substring(1));
 					PlayerPrefs.SetInt("levelNumber", i);
 					PlayerPrefs.SetString("levelString", levels.getLevelData(i));
+					PlayerPrefs.SetString("levelMode", "STORY");
 					Application.LoadLevel("levelTitle");
 				}
 			}
@@ -65,6 +71,7 @@ public class levelSelectMenu : MonoBehaviour {
 					PlayerPrefs.SetString("currentLevelName", levels.getLevel(i).Substring(1));
 					PlayerPrefs.SetInt("levelNumber", i);
 					PlayerPrefs.SetString("levelString", levels.getLevelData(i));
+					PlayerPrefs.SetString("levelMode", "STORY");
 					Application.LoadLevel("levelTitle");
 				}
 			}
@@ -73,6 +80,7 @@ public class levelSelectMenu : MonoBehaviour {
 					PlayerPrefs.SetString("currentLevelName", levels.getLevel(i).Substring(1));
 					PlayerPrefs.SetInt("levelNumber", i);
 					PlayerPrefs.SetString("levelString", levels.getLevelData(i));
+					PlayerPrefs.SetString("levelMode", "STORY");
 					Application.LoadLevel("levelTitle");
 				}
 			}
@@ -81,6 +89,7 @@ public class levelSelectMenu : MonoBehaviour {
 					PlayerPrefs.SetString("currentLevelName", levels.getLevel(i).Substring(1));
 					PlayerPrefs.SetInt("levelNumber", i);
 					PlayerPrefs.SetString("levelString", levels.getLevelData(i));
+					PlayerPrefs.SetString("levelMode", "STORY");
 					Application.LoadLevel("levelTitle");
 				}
 			}
@@ -89,6 +98,7 @@ public class levelSelectMenu : MonoBehaviour {
 					PlayerPrefs.SetString("currentLevelName", levels.getLevel(i).Substring(1));
 					PlayerPrefs.SetInt("levelNumber", i);
 					PlayerPrefs.SetString("levelString", levels.getLevelData(i));
+					PlayerPrefs.SetString("levelMode", "STORY");
 					Application.LoadLevel("levelTitle");
 				}
 			}

@@ -6,6 +6,7 @@ public class levelStarter : MonoBehaviour {
 
 	void OnGUI () {
 		if (GUI.Button(new Rect(Screen.width/2-100,50,200,50),"BEGIN LEVEL")) {
+			builderCubeDataScript.updateString(0,0,0);
 			string problem = builderCubeDataScript.testLevelComplete();
 			if (problem == string.Empty) {
 				Application.LoadLevel("loadLevel");

@@ -38,14 +38,14 @@ public class OlderTests {
 		Assert.Contains(Unpaired, game.output);
 		game.Run("press PLAY");
 		Assert.Contains("label: " + Unpaired, game.Shown());
-		game.Run("press OK, SORRY", "press TEXTURE", "press COLOR", "press BACKGROUND", "press FLOATING");
+		game.Run("press OK, SORRY", Selected, "press BLUETARGET", "tap floor 3 0 top", "press TEXTURE", "press COLOR", "press BACKGROUND", "press FLOATING");
 		Material wall = CubeAt(new Vector3(2, 0, 2)).renderer.material;
 		Assert.Equal("diagonal", wall.mainTexture.name);
 		Assert.Equal(game.Find<colorSwitcher>().darkColor, wall.color);
 		Assert.Equal(game.Find<backgroundSwitcher>().greenColor, Camera.main.backgroundColor);
 		Assert.False(game.Find<floatingSwitcher>().floorObject.renderer.enabled);
 
-		game.Run(Selected, "press BLUETARGET", "tap floor 3 0 top", "press BEGIN LEVEL");
+		game.Run("press BEGIN LEVEL");
 		Assert.Equal("loadLevel", Runtime.sceneName);
 		Assert.Equal(new Vector3(1, 0, 0), GameObject.Find("blueStart(Clone)").transform.position);
 		Assert.Equal(new Vector3(3, 0, 0), GameObject.Find("blueTarget(Clone)").transform.position);
@@ -55,6 +55,12 @@ public class OlderTests {
 		Assert.Equal(levelData.blockTextureType.DIAGONAL, data.blockTexture);
 		Assert.Equal(levelData.backgroundType.GREEN, data.backgroundColor);
 		Assert.True(data.floating);
+		Assert.Empty(Runtime.errors);
+
+		game = new Game("levelEditor");
+		game.Run(Selected, "press BLUESTART", "tap floor 1 0 top", Selected, "press BLUETARGET", "tap floor 3 0 top", "press PLAY");
+		Assert.Equal("loadLevel", Runtime.sceneName);
+		Assert.True(GameObject.Find("blueTarget(Clone)"));
 		Assert.Empty(Runtime.errors);
 	}
 
@@ -79,6 +85,7 @@ public class OlderTests {
 		game.Run("press nextButtonTexture", "wait 5");
 		Assert.Equal("gameLevel", Runtime.sceneName);
 		Assert.Equal(levels.getLevelData(1), PlayerPrefs.GetString("levelString"));
+		Assert.Equal("STORY", PlayerPrefs.GetString("levelMode"));
 
 		game.Run("load loadLevel", "press optionsTexture", "press buttonTexLevelSelect");
 		Assert.Equal("levelEditor", Runtime.sceneName);

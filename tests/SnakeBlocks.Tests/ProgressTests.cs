@@ -12,6 +12,11 @@ public class ProgressTests {
 		PlayerPrefs.SetInt("levelNumber", levelNumber);
 		PlayerPrefs.SetString("levelString", levels.getLevelData(levelNumber));
 		g.player.Start("gameLevel");
+		return Win(g);
+	}
+
+	// fills each target with its snake's colour and lets the level check it
+	static Game Win(Game g) {
 		levelData data = g.Find<levelData>();
 		for (int i = 0; i < 5; i++) {
 			Vector3 t = data.targetPositions[i];
@@ -41,12 +46,14 @@ public class ProgressTests {
 	}
 
 	[Fact]
-	public void GridOpensTheLevelItNames() {
-		Game g = new Game("levelSelectGrid").Run("press 12");
+	public void GridOpensTheLevelItNamesAndNextGoesOnEvenAfterTheEditor() {
+		Game g = new Game("levelSelectGrid").Run("pref levelMode EDITOR", "press 12");
 		Assert.Contains("text levelTitle: " + Name(11), g.Shown());
 		g.Run("wait 4");
 		Assert.Equal(Name(11), g.Find<levelData>().levelName);
 		Assert.Equal(11, PlayerPrefs.GetInt("levelNumber"));
+		Win(g).Run("tap nextButton");
+		Assert.Contains("text levelTitle: " + Name(12), g.Shown());
 	}
 
 	[Fact]
@@ -108,6 +115,8 @@ public class ProgressTests {
 	[Fact]
 	public void TutorialShowsItsStepsInOrderToTheEnd() {
 		Game g = new Game();
+		PlayerPrefs.SetInt(Name(0), 1);
+		PlayerPrefs.SetInt("levelNumber", 0);
 		string tutorial = "AAAAAAAAAAAAAAAAAAAAAAAAAAAHAAAAAAAAAAAAAAAAAAAAAAABBBAABBBAABBBAAAAAAAAAAAAACAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA100003250006-1-1-1-1TUTORIAL";
 		PlayerPrefs.SetString("levelMode", "TUTORIAL");
 		PlayerPrefs.SetString("levelString", tutorial);
@@ -131,6 +140,8 @@ public class ProgressTests {
 			g.Run("tap tutorialContinueButton");
 		}
 		Assert.Equal("tutorialComplete", Runtime.sceneName);
+		Assert.Equal(1, PlayerPrefs.GetInt(Name(0)));
+		Assert.False(PlayerPrefs.HasKey(Name(1)));
 		Assert.Empty(Runtime.errors);
 	}
 
@@ -143,10 +154,13 @@ public class ProgressTests {
 		Assert.Contains("label: FULL   VERSION   ONLY", g.Shown());
 		g.Run("press FULL VERSION ONLY");
 		Assert.Equal("levelSelect", Runtime.sceneName);
-		g.Run("press " + Name(3));
-		Assert.Equal("levelTitle", Runtime.sceneName);
+		g.Run("press " + Name(3), "wait 4");
+		Win(g).Run("tap nextButton");
+		// demoPromo1 hands straight on to the first level of the next pack
+		Assert.Contains("text levelTitle: " + Name(10), g.Shown());
+		Assert.Equal(10, PlayerPrefs.GetInt("levelNumber"));
 		g.player.Start("demoPromo2");
-		Assert.Contains("text levelTitle: " + Name(14), g.Shown());
+		Assert.Contains("text levelTitle: " + Name(20), g.Shown());
 		g.player.Start("demoPromo4");
 		Assert.Equal("levelSelect", Runtime.sceneName);
 	}

@@ -163,7 +163,7 @@ public class levelData : MonoBehaviour
                     levelIndex = j;
                 }
             }
-            if (PlayerPrefs.HasKey("levelNumber"))
+            if (PlayerPrefs.HasKey("levelNumber") && PlayerPrefs.GetString("levelMode") == "STORY")
             {
                 levelIndex = PlayerPrefs.GetInt("levelNumber");
             }

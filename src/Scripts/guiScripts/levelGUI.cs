@@ -410,7 +410,11 @@ public class levelGUI : MonoBehaviour {
                 else if (hit.transform.name == "nextButton") {
                     if (PlayerPrefs.GetString("levelMode") != "EDITOR") {
 						int curLevelNum = PlayerPrefs.GetInt("levelNumber");
-                        if (curLevelNum != 9 && curLevelNum != 19 && curLevelNum != 29 && curLevelNum != 34 && curLevelNum != 49) {
+						int promo = System.Array.IndexOf(new int[] {3, 13, 23, 38}, curLevelNum) + 1;
+						if (demoMode && promo > 0) {
+							Application.LoadLevel("demoPromo" + promo);
+						}
+                        else if (curLevelNum != 9 && curLevelNum != 19 && curLevelNum != 29 && curLevelNum != 34 && curLevelNum != 49) {
 							PlayerPrefs.SetInt("levelNumber", curLevelNum + 1);
 							PlayerPrefs.SetString("levelString", levels.getLevelData(curLevelNum + 1));
 							PlayerPrefs.SetString("levelMode", "STORY");

@@ -12,6 +12,11 @@ public class demoPromoScreen : MonoBehaviour {
 		} else {
 			PlayerPrefs.SetString("levelString",nextLevelString);
 			PlayerPrefs.SetString("levelMode","STORY");
+			for (int i=0; i<50; i++){
+				if (levels.getLevelData(i) == nextLevelString){
+					PlayerPrefs.SetInt("levelNumber", i);
+				}
+			}
 			Application.LoadLevel("levelTitle");					
 		}
 	}
