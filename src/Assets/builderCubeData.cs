@@ -145,8 +145,6 @@ public class builderCubeData : MonoBehaviour {
 		levelString = replaceCharAt(levelString, 9, numSnakes.ToString());
 		levelString = replaceCharAt(levelString, 10, addZeroes(numBlueBlocks).Substring(0, 1));
 		levelString = replaceCharAt(levelString, 11, addZeroes(numBlueBlocks).Substring(1, 1));
-		levelString = replaceCharAt(levelString, 10, "1");
-		levelString = replaceCharAt(levelString, 11, "0");
 
 		levelString = replaceCharAt(levelString, 12, addZeroes(numGreenBlocks).Substring(0, 1));
 		levelString = replaceCharAt(levelString, 13, addZeroes(numGreenBlocks).Substring(1, 1));

@@ -234,7 +234,15 @@ public class guiScript : MonoBehaviour
                 GUI.DrawTexture(new Rect(Screen.width / 2 - height / 6.666f, (float)(Screen.height / 2), height / 3.333f, height / 6.666f), this.nextButtonTexture);
                 if (GUI.Button(new Rect(Screen.width / 2 - height / 6.666f, (float)(Screen.height / 2), height / 3.333f, height / 6.666f), string.Empty))
                 {
-                    if (this.levelNumber == 49)
+                    if (this.currentLevelType == guiScript.levelType.CUSTOM)
+                    {
+                        Application.LoadLevel("customLevelSelect");
+                    }
+                    else if (this.currentLevelType == guiScript.levelType.EDITTEST)
+                    {
+                        Application.LoadLevel("levelEditor");
+                    }
+                    else if (this.levelNumber == 49)
                     {
                         Application.LoadLevel("levelSelect");
                     }

@@ -44,6 +44,8 @@ public class OlderTests {
 		Assert.Equal(game.Find<colorSwitcher>().darkColor, wall.color);
 		Assert.Equal(game.Find<backgroundSwitcher>().greenColor, Camera.main.backgroundColor);
 		Assert.False(game.Find<floatingSwitcher>().floorObject.renderer.enabled);
+		builderCubeData built = game.Find<builderCubeData>();
+		Assert.Equal(built.addZeroes(built.numBlueBlocks), PlayerPrefs.GetString("loadedLevel").Substring(10, 2));
 
 		game.Run("press BEGIN LEVEL");
 		Assert.Equal("loadLevel", Runtime.sceneName);
@@ -82,14 +84,19 @@ public class OlderTests {
 		game.Run("drag blueHead 150 100");
 		Assert.True(game.Find<cubeArray>().won);
 		Assert.Contains(GUI.drawn, i => i.kind == "texture" && i.text == "winImage");
-		game.Run("press nextButtonTexture", "wait 5");
-		Assert.Equal("gameLevel", Runtime.sceneName);
-		Assert.Equal(levels.getLevelData(1), PlayerPrefs.GetString("levelString"));
-		Assert.Equal("STORY", PlayerPrefs.GetString("levelMode"));
+		game.Run("press nextButtonTexture");
+		Assert.Equal("levelEditor", Runtime.sceneName);
 
 		game.Run("load loadLevel", "press optionsTexture", "press buttonTexLevelSelect");
 		Assert.Equal("levelEditor", Runtime.sceneName);
 		Assert.Empty(Runtime.errors);
+
+		string story = Level(1, (1, 0, 0, 'C'), (3, 0, 0, 'H'));
+		game = Older(story.Substring(0, 145) + "0");
+		game.Run("drag blueHead 150 100", "press nextButtonTexture", "wait 5");
+		Assert.Equal("gameLevel", Runtime.sceneName);
+		Assert.Equal(levels.getLevelData(1), PlayerPrefs.GetString("levelString"));
+		Assert.Equal("STORY", PlayerPrefs.GetString("levelMode"));
 	}
 
 	[Fact]

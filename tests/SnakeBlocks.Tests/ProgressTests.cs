@@ -91,6 +91,11 @@ public class ProgressTests {
 		g.Run("tap nextButton");
 		Assert.Equal("newMenu", Runtime.sceneName);
 		Assert.Equal("1snakes", PlayerPrefs.GetString("menuLocation"));
+
+		g = new Game().Run("pref levelMode CUSTOM", "pref levelString " + levels.getLevelData(4), "load gameLevel");
+		Win(g).Run("tap nextButton");
+		Assert.Equal("newMenu", Runtime.sceneName);
+		Assert.Equal("customSnakes", PlayerPrefs.GetString("menuLocation"));
 	}
 
 	[Fact]

@@ -408,7 +408,12 @@ public class levelGUI : MonoBehaviour {
                     areYouSureMenuVisible = false;
                 }
                 else if (hit.transform.name == "nextButton") {
-                    if (PlayerPrefs.GetString("levelMode") != "EDITOR") {
+                    if (PlayerPrefs.GetString("levelMode") == "CUSTOM") {
+						PlayerPrefs.SetString("menuLocation", "customSnakes");
+						PlayerPrefs.Save();
+						Application.LoadLevel("newMenu");
+					}
+                    else if (PlayerPrefs.GetString("levelMode") != "EDITOR") {
 						int curLevelNum = PlayerPrefs.GetInt("levelNumber");
 						int promo = System.Array.IndexOf(new int[] {3, 13, 23, 38}, curLevelNum) + 1;
 						if (demoMode && promo > 0) {
