@@ -119,8 +119,8 @@ public class editorGUI : MonoBehaviour {
 		return string.Empty;
 	}
 
-	private float dropDownMovementEquation(float yOneStart, float yZeroEnd, float inputDropT) {
-		return Mathf.Lerp(yOneStart, yZeroEnd, (inputDropT*inputDropT*inputDropT));
+	private float dropDownMovementEquation(float start, float end, float t) {
+		return Mathf.Lerp(start, end, (t*t*t));
 	}
 
 	void OnGUI() {
@@ -131,21 +131,21 @@ public class editorGUI : MonoBehaviour {
 		GUI.skin = editorSkin;
 		GUI.skin.button.fontSize = Screen.width/15;
 		GUI.skin.label.fontSize = Screen.width/15;
-		int deckSize = Screen.width/3;
-		int blockRange = Screen.width/5;
+		int buttonWidth = Screen.width/3;
+		int buttonHeight = Screen.width/5;
 
 		//FILE MENU
 		if (openMenu == editorMenu.FILE) {
-			int yPos1 = Screen.height/6 - (int)dropDownMenuOffset;
+			int fileMenuY = Screen.height/6 - (int)dropDownMenuOffset;
 
-			GUI.DrawTexture(new Rect(0,yPos1,deckSize,deckSize),blankButtonTexture);
-			if (GUI.Button(new Rect(0,yPos1,deckSize,blockRange),"NEW")) {
+			GUI.DrawTexture(new Rect(0,fileMenuY,buttonWidth,buttonWidth),blankButtonTexture);
+			if (GUI.Button(new Rect(0,fileMenuY,buttonWidth,buttonHeight),"NEW")) {
 				openMenu = editorMenu.NOTHING;
 				editorManagerScript.newLevel();
 			}
 
-			GUI.DrawTexture(new Rect(0,yPos1+blockRange,deckSize,deckSize),blankButtonTexture);
-			if (GUI.Button(new Rect(0,yPos1+blockRange,deckSize,blockRange),"LOAD")) {
+			GUI.DrawTexture(new Rect(0,fileMenuY+buttonHeight,buttonWidth,buttonWidth),blankButtonTexture);
+			if (GUI.Button(new Rect(0,fileMenuY+buttonHeight,buttonWidth,buttonHeight),"LOAD")) {
 				editorManagerScript.assignSnakeSizes();
 				PlayerPrefs.SetString("levelString",levelDataScript.levelString);
 				PlayerPrefs.SetString("editorLevel",levelDataScript.levelString);
@@ -153,8 +153,8 @@ public class editorGUI : MonoBehaviour {
 				Application.LoadLevel("loadMenu");
 			}
 
-			GUI.DrawTexture(new Rect(0,yPos1+blockRange*2,deckSize,deckSize),blankButtonTexture);
-			if (GUI.Button(new Rect(0,yPos1+blockRange*2,deckSize,blockRange),"SAVE")) {
+			GUI.DrawTexture(new Rect(0,fileMenuY+buttonHeight*2,buttonWidth,buttonWidth),blankButtonTexture);
+			if (GUI.Button(new Rect(0,fileMenuY+buttonHeight*2,buttonWidth,buttonHeight),"SAVE")) {
 				editorManagerScript.assignSnakeSizes();
 				PlayerPrefs.SetString("levelString",levelDataScript.levelString);
 				PlayerPrefs.SetString("editorLevel",levelDataScript.levelString);
@@ -162,77 +162,77 @@ public class editorGUI : MonoBehaviour {
 				Application.LoadLevel("saveMenu");
 			}
 
-			GUI.DrawTexture(new Rect(0,yPos1+blockRange*3,deckSize,deckSize),blankButtonTexture);
-			if (GUI.Button(new Rect(0,yPos1+blockRange*3,deckSize,blockRange),"QUIT")) {
+			GUI.DrawTexture(new Rect(0,fileMenuY+buttonHeight*3,buttonWidth,buttonWidth),blankButtonTexture);
+			if (GUI.Button(new Rect(0,fileMenuY+buttonHeight*3,buttonWidth,buttonHeight),"QUIT")) {
 				Application.LoadLevel("mainMenu");
 			}
 		}
 
 		//TOOL MENU
 		if (openMenu == editorMenu.TOOL) {
-			int score = Screen.height/6 - (int)dropDownMenuOffset;
-			int centerColumnX = Screen.width/2 - deckSize/2;
+			int toolMenuY = Screen.height/6 - (int)dropDownMenuOffset;
+			int leftColumnX = Screen.width/2 - buttonWidth/2;
 			int rightColumnX = Screen.width/2;
-			float blockRange2 = 0.8f;
+			float rowSpacing = 0.8f;
 
-			GUI.DrawTexture(new Rect(centerColumnX,score,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(centerColumnX,score,deckSize/2,deckSize/2),wallIcon)) {
+			GUI.DrawTexture(new Rect(leftColumnX,toolMenuY,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(leftColumnX,toolMenuY,buttonWidth/2,buttonWidth/2),wallIcon)) {
 				editorManagerScript.selectedBlockType = levelData.blockType.WALL;
 				openMenu = editorMenu.NOTHING;
 			}
-			GUI.DrawTexture(new Rect(centerColumnX,score+blockRange*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(centerColumnX,score+blockRange*blockRange2,deckSize/2,deckSize/2),headIcons[0])) {
+			GUI.DrawTexture(new Rect(leftColumnX,toolMenuY+buttonHeight*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(leftColumnX,toolMenuY+buttonHeight*rowSpacing,buttonWidth/2,buttonWidth/2),headIcons[0])) {
 				editorManagerScript.selectedBlockType = levelData.blockType.BLUESTART;
 				openMenu = editorMenu.NOTHING;
 			}
-			GUI.DrawTexture(new Rect(centerColumnX,score+blockRange*2*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(centerColumnX,score+blockRange*2*blockRange2,deckSize/2,deckSize/2),headIcons[1])) {
+			GUI.DrawTexture(new Rect(leftColumnX,toolMenuY+buttonHeight*2*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(leftColumnX,toolMenuY+buttonHeight*2*rowSpacing,buttonWidth/2,buttonWidth/2),headIcons[1])) {
 				editorManagerScript.selectedBlockType = levelData.blockType.GREENSTART;
 				openMenu = editorMenu.NOTHING;
 			}
-			GUI.DrawTexture(new Rect(centerColumnX,score+blockRange*3*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(centerColumnX,score+blockRange*3*blockRange2,deckSize/2,deckSize/2),headIcons[2])) {
+			GUI.DrawTexture(new Rect(leftColumnX,toolMenuY+buttonHeight*3*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(leftColumnX,toolMenuY+buttonHeight*3*rowSpacing,buttonWidth/2,buttonWidth/2),headIcons[2])) {
 				editorManagerScript.selectedBlockType = levelData.blockType.ORANGESTART;
 				openMenu = editorMenu.NOTHING;
 			}
-			GUI.DrawTexture(new Rect(centerColumnX,score+blockRange*4*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(centerColumnX,score+blockRange*4*blockRange2,deckSize/2,deckSize/2),headIcons[3])) {
+			GUI.DrawTexture(new Rect(leftColumnX,toolMenuY+buttonHeight*4*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(leftColumnX,toolMenuY+buttonHeight*4*rowSpacing,buttonWidth/2,buttonWidth/2),headIcons[3])) {
 				editorManagerScript.selectedBlockType = levelData.blockType.PURPLESTART;
 				openMenu = editorMenu.NOTHING;
 			}
-			GUI.DrawTexture(new Rect(centerColumnX,score+blockRange*5*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(centerColumnX,score+blockRange*5*blockRange2,deckSize/2,deckSize/2),headIcons[4])) {
+			GUI.DrawTexture(new Rect(leftColumnX,toolMenuY+buttonHeight*5*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(leftColumnX,toolMenuY+buttonHeight*5*rowSpacing,buttonWidth/2,buttonWidth/2),headIcons[4])) {
 				editorManagerScript.selectedBlockType = levelData.blockType.REDSTART;
 				openMenu = editorMenu.NOTHING;
 			}
 
-			GUI.DrawTexture(new Rect(rightColumnX,score,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumnX,score,deckSize/2,deckSize/2),deleteIcon)) {
+			GUI.DrawTexture(new Rect(rightColumnX,toolMenuY,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(rightColumnX,toolMenuY,buttonWidth/2,buttonWidth/2),deleteIcon)) {
 				editorManagerScript.selectedBlockType = levelData.blockType.NOTHING;
 				openMenu = editorMenu.NOTHING;
 			}
-			GUI.DrawTexture(new Rect(rightColumnX,score+blockRange*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumnX,score+blockRange*blockRange2,deckSize/2,deckSize/2),targetIcons[0])) {
+			GUI.DrawTexture(new Rect(rightColumnX,toolMenuY+buttonHeight*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(rightColumnX,toolMenuY+buttonHeight*rowSpacing,buttonWidth/2,buttonWidth/2),targetIcons[0])) {
 				editorManagerScript.selectedBlockType = levelData.blockType.BLUETARGET;
 				openMenu = editorMenu.NOTHING;
 			}
-			GUI.DrawTexture(new Rect(rightColumnX,score+blockRange*2*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumnX,score+blockRange*2*blockRange2,deckSize/2,deckSize/2),targetIcons[1])) {
+			GUI.DrawTexture(new Rect(rightColumnX,toolMenuY+buttonHeight*2*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(rightColumnX,toolMenuY+buttonHeight*2*rowSpacing,buttonWidth/2,buttonWidth/2),targetIcons[1])) {
 				editorManagerScript.selectedBlockType = levelData.blockType.GREENTARGET;
 				openMenu = editorMenu.NOTHING;
 			}
-			GUI.DrawTexture(new Rect(rightColumnX,score+blockRange*3*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumnX,score+blockRange*3*blockRange2,deckSize/2,deckSize/2),targetIcons[2])) {
+			GUI.DrawTexture(new Rect(rightColumnX,toolMenuY+buttonHeight*3*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(rightColumnX,toolMenuY+buttonHeight*3*rowSpacing,buttonWidth/2,buttonWidth/2),targetIcons[2])) {
 				editorManagerScript.selectedBlockType = levelData.blockType.ORANGETARGET;
 				openMenu = editorMenu.NOTHING;
 			}
-			GUI.DrawTexture(new Rect(rightColumnX,score+blockRange*4*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumnX,score+blockRange*4*blockRange2,deckSize/2,deckSize/2),targetIcons[3])) {
+			GUI.DrawTexture(new Rect(rightColumnX,toolMenuY+buttonHeight*4*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(rightColumnX,toolMenuY+buttonHeight*4*rowSpacing,buttonWidth/2,buttonWidth/2),targetIcons[3])) {
 				editorManagerScript.selectedBlockType = levelData.blockType.PURPLETARGET;
 				openMenu = editorMenu.NOTHING;
 			}
-			GUI.DrawTexture(new Rect(rightColumnX,score+blockRange*5*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumnX,score+blockRange*5*blockRange2,deckSize/2,deckSize/2),targetIcons[4])) {
+			GUI.DrawTexture(new Rect(rightColumnX,toolMenuY+buttonHeight*5*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(rightColumnX,toolMenuY+buttonHeight*5*rowSpacing,buttonWidth/2,buttonWidth/2),targetIcons[4])) {
 				editorManagerScript.selectedBlockType = levelData.blockType.REDTARGET;
 				openMenu = editorMenu.NOTHING;
 			}
@@ -240,20 +240,20 @@ public class editorGUI : MonoBehaviour {
 
 		//NUMBERS MENU
 		if (openMenu == editorMenu.NUMBERS) {
-			int blockColumn = Screen.height/6 - (int)dropDownMenuOffset;
-			int leftColumn = (int)((Screen.width/1.21f)-deckSize/0.9f);
-			int middleColumn = (int)((Screen.width/1.21f)-deckSize/1.4f);
-			int leftColumn2 = (int)((Screen.width/1.21f)-deckSize/2);
-			int rightColumn = (int)((Screen.width/1.21f));
-			float blockRange2 = 0.8f;
+			int numbersMenuY = Screen.height/6 - (int)dropDownMenuOffset;
+			int tileColumnX = (int)((Screen.width/1.21f)-buttonWidth/0.9f);
+			int numberColumnX = (int)((Screen.width/1.21f)-buttonWidth/1.4f);
+			int minusColumnX = (int)((Screen.width/1.21f)-buttonWidth/2);
+			int plusColumnX = (int)((Screen.width/1.21f));
+			float rowSpacing = 0.8f;
 			float labelOffset = 0.07f;
 
 			for (int i=0;i<5;i++) {
-				Rect tilePosition = new Rect(leftColumn,blockColumn+blockRange*i*blockRange2+deckSize/10,deckSize/3,deckSize/3);
+				Rect tilePosition = new Rect(tileColumnX,numbersMenuY+buttonHeight*i*rowSpacing+buttonWidth/10,buttonWidth/3,buttonWidth/3);
 				GUI.DrawTexture(tilePosition,tileImages[i]);
 				//text label over tileImages to show block numbers
-				Rect numberShadowPosition = new Rect(middleColumn+deckSize/50,blockColumn+blockRange*i*blockRange2+deckSize/50,deckSize/2,deckSize/2);
-				Rect numberPosition = new Rect(middleColumn,blockColumn+blockRange*i*blockRange2,deckSize/2,deckSize/2);
+				Rect numberShadowPosition = new Rect(numberColumnX+buttonWidth/50,numbersMenuY+buttonHeight*i*rowSpacing+buttonWidth/50,buttonWidth/2,buttonWidth/2);
+				Rect numberPosition = new Rect(numberColumnX,numbersMenuY+buttonHeight*i*rowSpacing,buttonWidth/2,buttonWidth/2);
 				GUI.skin.label.normal.textColor = new Color(0.4f,0.4f,0.4f);
 				GUI.Label(numberShadowPosition,levelDataScript.numBlocks[i].ToString());
 				GUI.skin.label.normal.textColor = Color.white;
@@ -261,74 +261,74 @@ public class editorGUI : MonoBehaviour {
 			}
 
 			//minus buttons
-			GUI.DrawTexture(new Rect(leftColumn2,blockColumn,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(leftColumn2,blockColumn,deckSize/2,deckSize/2),"-")) {
+			GUI.DrawTexture(new Rect(minusColumnX,numbersMenuY,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(minusColumnX,numbersMenuY,buttonWidth/2,buttonWidth/2),"-")) {
 				editorManagerScript.addToSnakeSize(0,-1);
 			}
-			GUI.DrawTexture(new Rect(leftColumn2,blockColumn+blockRange*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(leftColumn2,blockColumn+blockRange*blockRange2,deckSize/2,deckSize/2),"-")) {
+			GUI.DrawTexture(new Rect(minusColumnX,numbersMenuY+buttonHeight*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(minusColumnX,numbersMenuY+buttonHeight*rowSpacing,buttonWidth/2,buttonWidth/2),"-")) {
 				editorManagerScript.addToSnakeSize(1,-1);
 			}
-			GUI.DrawTexture(new Rect(leftColumn2,blockColumn+blockRange*2*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(leftColumn2,blockColumn+blockRange*2*blockRange2,deckSize/2,deckSize/2),"-")) {
+			GUI.DrawTexture(new Rect(minusColumnX,numbersMenuY+buttonHeight*2*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(minusColumnX,numbersMenuY+buttonHeight*2*rowSpacing,buttonWidth/2,buttonWidth/2),"-")) {
 				editorManagerScript.addToSnakeSize(2,-1);
 			}
-			GUI.DrawTexture(new Rect(leftColumn2,blockColumn+blockRange*3*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(leftColumn2,blockColumn+blockRange*3*blockRange2,deckSize/2,deckSize/2),"-")) {
+			GUI.DrawTexture(new Rect(minusColumnX,numbersMenuY+buttonHeight*3*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(minusColumnX,numbersMenuY+buttonHeight*3*rowSpacing,buttonWidth/2,buttonWidth/2),"-")) {
 				editorManagerScript.addToSnakeSize(3,-1);
 			}
-			GUI.DrawTexture(new Rect(leftColumn2,blockColumn+blockRange*4*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(leftColumn2,blockColumn+blockRange*4*blockRange2,deckSize/2,deckSize/2),"-")) {
+			GUI.DrawTexture(new Rect(minusColumnX,numbersMenuY+buttonHeight*4*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(minusColumnX,numbersMenuY+buttonHeight*4*rowSpacing,buttonWidth/2,buttonWidth/2),"-")) {
 				editorManagerScript.addToSnakeSize(4,-1);
 			}
 
 			//plus buttons
-			GUI.DrawTexture(new Rect(rightColumn,blockColumn,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumn,blockColumn,deckSize/2,deckSize/2),"+")) {
+			GUI.DrawTexture(new Rect(plusColumnX,numbersMenuY,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(plusColumnX,numbersMenuY,buttonWidth/2,buttonWidth/2),"+")) {
 				editorManagerScript.addToSnakeSize(0,1);
 			}
-			GUI.DrawTexture(new Rect(rightColumn,blockColumn+blockRange*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumn,blockColumn+blockRange*blockRange2,deckSize/2,deckSize/2),"+")) {
+			GUI.DrawTexture(new Rect(plusColumnX,numbersMenuY+buttonHeight*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(plusColumnX,numbersMenuY+buttonHeight*rowSpacing,buttonWidth/2,buttonWidth/2),"+")) {
 				editorManagerScript.addToSnakeSize(1,1);
 			}
-			GUI.DrawTexture(new Rect(rightColumn,blockColumn+blockRange*2*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumn,blockColumn+blockRange*2*blockRange2,deckSize/2,deckSize/2),"+")) {
+			GUI.DrawTexture(new Rect(plusColumnX,numbersMenuY+buttonHeight*2*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(plusColumnX,numbersMenuY+buttonHeight*2*rowSpacing,buttonWidth/2,buttonWidth/2),"+")) {
 				editorManagerScript.addToSnakeSize(2,1);
 			}
-			GUI.DrawTexture(new Rect(rightColumn,blockColumn+blockRange*3*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumn,blockColumn+blockRange*3*blockRange2,deckSize/2,deckSize/2),"+")) {
+			GUI.DrawTexture(new Rect(plusColumnX,numbersMenuY+buttonHeight*3*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(plusColumnX,numbersMenuY+buttonHeight*3*rowSpacing,buttonWidth/2,buttonWidth/2),"+")) {
 				editorManagerScript.addToSnakeSize(3,1);
 			}
-			GUI.DrawTexture(new Rect(rightColumn,blockColumn+blockRange*4*blockRange2,deckSize/2,deckSize/2),smallBlankButtonTexture);
-			if (GUI.Button(new Rect(rightColumn,blockColumn+blockRange*4*blockRange2,deckSize/2,deckSize/2),"+")) {
+			GUI.DrawTexture(new Rect(plusColumnX,numbersMenuY+buttonHeight*4*rowSpacing,buttonWidth/2,buttonWidth/2),smallBlankButtonTexture);
+			if (GUI.Button(new Rect(plusColumnX,numbersMenuY+buttonHeight*4*rowSpacing,buttonWidth/2,buttonWidth/2),"+")) {
 				editorManagerScript.addToSnakeSize(4,1);
 			}
 		}
 
 		//STYLE MENU
 		if (openMenu == editorMenu.STYLE) {
-			int filePos = Screen.height/3 + (int)dropDownMenuOffset;
+			int styleMenuY = Screen.height/3 + (int)dropDownMenuOffset;
 
-			GUI.DrawTexture(new Rect(0,filePos,deckSize,deckSize),blankButtonTexture);
-			if (GUI.Button(new Rect(0,filePos,deckSize,blockRange),"TEXTURE")) {
+			GUI.DrawTexture(new Rect(0,styleMenuY,buttonWidth,buttonWidth),blankButtonTexture);
+			if (GUI.Button(new Rect(0,styleMenuY,buttonWidth,buttonHeight),"TEXTURE")) {
 				levelDataScript.cycleTexture();
 				editorStyleScript.refreshStyle();
 			}
 
-			GUI.DrawTexture(new Rect(0,filePos+blockRange,deckSize,deckSize),blankButtonTexture);
-			if (GUI.Button(new Rect(0,filePos+blockRange,deckSize,blockRange),"COLOR")) {
+			GUI.DrawTexture(new Rect(0,styleMenuY+buttonHeight,buttonWidth,buttonWidth),blankButtonTexture);
+			if (GUI.Button(new Rect(0,styleMenuY+buttonHeight,buttonWidth,buttonHeight),"COLOR")) {
 				levelDataScript.cycleBlockColor();
 				editorStyleScript.refreshStyle();
 			}
 
-			GUI.DrawTexture(new Rect(0,filePos+blockRange*2,deckSize,deckSize),blankButtonTexture);
-			if (GUI.Button(new Rect(0,filePos+blockRange*2,deckSize,blockRange),"SKY")) {
+			GUI.DrawTexture(new Rect(0,styleMenuY+buttonHeight*2,buttonWidth,buttonWidth),blankButtonTexture);
+			if (GUI.Button(new Rect(0,styleMenuY+buttonHeight*2,buttonWidth,buttonHeight),"SKY")) {
 				levelDataScript.cycleBackground();
 				editorStyleScript.refreshStyle();
 			}
 
-			GUI.DrawTexture(new Rect(0,filePos+blockRange*3,deckSize,deckSize),blankButtonTexture);
-			if (GUI.Button(new Rect(0,filePos+blockRange*3,deckSize,blockRange),"FLOATING")) {
+			GUI.DrawTexture(new Rect(0,styleMenuY+buttonHeight*3,buttonWidth,buttonWidth),blankButtonTexture);
+			if (GUI.Button(new Rect(0,styleMenuY+buttonHeight*3,buttonWidth,buttonHeight),"FLOATING")) {
 				levelDataScript.cycleFloating();
 				editorStyleScript.refreshStyle();
 			}
@@ -336,16 +336,16 @@ public class editorGUI : MonoBehaviour {
 
 		//PLAY MENU
 		if (openMenu == editorMenu.PLAY) {
-			GUI.Label(new Rect(0,Screen.height/6 - (int)dropDownMenuOffset,Screen.width,blockRange*2),levelErrorMessage);
+			GUI.Label(new Rect(0,Screen.height/6 - (int)dropDownMenuOffset,Screen.width,buttonHeight*2),levelErrorMessage);
 		}
 
 		//PUT ICONS ONTOP
 		if (openMenu == editorMenu.FILE) {
-			GUI.DrawTexture(new Rect(0,0,deckSize,deckSize),blankButtonTextureDown);
+			GUI.DrawTexture(new Rect(0,0,buttonWidth,buttonWidth),blankButtonTextureDown);
 		} else {
-			GUI.DrawTexture(new Rect(0,0,deckSize,deckSize),blankButtonTexture);
+			GUI.DrawTexture(new Rect(0,0,buttonWidth,buttonWidth),blankButtonTexture);
 		}
-		if (GUI.Button(new Rect(0,0,deckSize,blockRange),"FILE")) {
+		if (GUI.Button(new Rect(0,0,buttonWidth,buttonHeight),"FILE")) {
 			if(openMenu == editorMenu.FILE){
 				openMenu = editorMenu.NOTHING;
 			} else {
@@ -354,11 +354,11 @@ public class editorGUI : MonoBehaviour {
 			}
 		}
 		if (openMenu == editorMenu.TOOL) {
-			GUI.DrawTexture(new Rect(deckSize,0,deckSize,deckSize),blankButtonTextureDown);
+			GUI.DrawTexture(new Rect(buttonWidth,0,buttonWidth,buttonWidth),blankButtonTextureDown);
 		} else {
-			GUI.DrawTexture(new Rect(deckSize,0,deckSize,deckSize),blankButtonTexture);
+			GUI.DrawTexture(new Rect(buttonWidth,0,buttonWidth,buttonWidth),blankButtonTexture);
 		}
-		if (GUI.Button(new Rect(deckSize,0,deckSize,blockRange),"TOOLS")) {
+		if (GUI.Button(new Rect(buttonWidth,0,buttonWidth,buttonHeight),"TOOLS")) {
 			if(openMenu == editorMenu.TOOL){
 				openMenu = editorMenu.NOTHING;
 			} else {
@@ -367,11 +367,11 @@ public class editorGUI : MonoBehaviour {
 			}
 		}
 		if (openMenu == editorMenu.NUMBERS) {
-			GUI.DrawTexture(new Rect(deckSize*2,0,deckSize,deckSize),blankButtonTextureDown);
+			GUI.DrawTexture(new Rect(buttonWidth*2,0,buttonWidth,buttonWidth),blankButtonTextureDown);
 		} else {
-			GUI.DrawTexture(new Rect(deckSize*2,0,deckSize,deckSize),blankButtonTexture);
+			GUI.DrawTexture(new Rect(buttonWidth*2,0,buttonWidth,buttonWidth),blankButtonTexture);
 		}
-		if (GUI.Button(new Rect(deckSize*2,0,deckSize,blockRange),"SIZES")) {
+		if (GUI.Button(new Rect(buttonWidth*2,0,buttonWidth,buttonHeight),"SIZES")) {
 			if(openMenu == editorMenu.NUMBERS){
 				openMenu = editorMenu.NOTHING;
 			} else {
@@ -380,11 +380,11 @@ public class editorGUI : MonoBehaviour {
 			}
 		}
 		if (openMenu == editorMenu.STYLE) {
-			GUI.DrawTexture(new Rect(0,Screen.height-blockRange,deckSize,deckSize),blankButtonTextureDown);
+			GUI.DrawTexture(new Rect(0,Screen.height-buttonHeight,buttonWidth,buttonWidth),blankButtonTextureDown);
 		} else {
-			GUI.DrawTexture(new Rect(0,Screen.height-blockRange,deckSize,deckSize),blankButtonTexture);
+			GUI.DrawTexture(new Rect(0,Screen.height-buttonHeight,buttonWidth,buttonWidth),blankButtonTexture);
 		}
-		if (GUI.Button(new Rect(0,Screen.height-blockRange,deckSize,blockRange),"STYLE")) {
+		if (GUI.Button(new Rect(0,Screen.height-buttonHeight,buttonWidth,buttonHeight),"STYLE")) {
 			if(openMenu == editorMenu.STYLE){
 				openMenu = editorMenu.NOTHING;
 			} else {
@@ -394,11 +394,11 @@ public class editorGUI : MonoBehaviour {
 		}
 
 		if (openMenu == editorMenu.PLAY) {
-			GUI.DrawTexture(new Rect(deckSize,Screen.height-blockRange,deckSize*2,deckSize),largeBlankButtonTextureDown);
+			GUI.DrawTexture(new Rect(buttonWidth,Screen.height-buttonHeight,buttonWidth*2,buttonWidth),largeBlankButtonTextureDown);
 		} else {
-			GUI.DrawTexture(new Rect(deckSize,Screen.height-blockRange,deckSize*2,deckSize),largeBlankButtonTexture);
+			GUI.DrawTexture(new Rect(buttonWidth,Screen.height-buttonHeight,buttonWidth*2,buttonWidth),largeBlankButtonTexture);
 		}
-		if (GUI.Button(new Rect(deckSize,Screen.height-blockRange,deckSize*2,blockRange),"      PLAY     >")) {
+		if (GUI.Button(new Rect(buttonWidth,Screen.height-buttonHeight,buttonWidth*2,buttonHeight),"      PLAY     >")) {
 			if(openMenu == editorMenu.PLAY){
 				openMenu = editorMenu.NOTHING;
 			} else {
