@@ -11,8 +11,7 @@ public class levelTitle : MonoBehaviour {
 	public GameObject shadowObject;
 
 	void Awake () {
-		int start = 145;
-		levelName = PlayerPrefs.GetString("levelString").Substring(start);
+		levelName = PlayerPrefs.GetString("levelString").Substring(145);
 		GetComponent<TextMesh>().text = levelName;
 	}
 

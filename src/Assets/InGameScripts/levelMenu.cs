@@ -164,8 +164,7 @@ public class levelMenu : MonoBehaviour {
 		xPosition = Mathf.Lerp(xPosition, xTarget, Time.deltaTime * 8);
 		
 		for(int i=-1; i<levelNum; i++){
-			Rect rect;
-			rect = new Rect(xPosition, cellHeight * (i + 1) + targetScrollPosition, cellWidth, cellHeight);
+			Rect rect = new Rect(xPosition, cellHeight * (i + 1) + targetScrollPosition, cellWidth, cellHeight);
 			if (Input.GetMouseButtonUp(0)){
 				if (Input.mousePosition.x > rect.xMin){
 					if (Input.mousePosition.x < rect.xMax){
@@ -188,7 +187,7 @@ public class levelMenu : MonoBehaviour {
 			}
 			if (Input.GetMouseButton(0)){
 				yChange += Input.GetAxis("Mouse Y");
-				float threshold = (float)0.075f;
+				float threshold = 0.075f;
 				if (Mathf.Abs(yChange) > threshold*Screen.width){
 					scrolling = true;
 				}

@@ -85,8 +85,7 @@ public class levelMenuMenu : MonoBehaviour {
 		xPosition = Mathf.Lerp(xPosition, xTarget, Time.deltaTime * 8);
 		
 		for(int i=0; i<levelNum; i++){
-			Rect rect;
-			rect = new Rect(xPosition, cellHeight * i + targetScrollPosition, cellWidth, cellHeight);
+			Rect rect = new Rect(xPosition, cellHeight * i + targetScrollPosition, cellWidth, cellHeight);
 			if (Input.GetMouseButtonUp(0)){
 				if (Input.mousePosition.x > rect.xMin){
 					if (Input.mousePosition.x < rect.xMax){
@@ -106,7 +105,7 @@ public class levelMenuMenu : MonoBehaviour {
 			}
 			if (Input.GetMouseButton(0)){
 				yChange += Input.GetAxis("Mouse Y");
-				float threshold = (float)0.075f;
+				float threshold = 0.075f;
 				if (Mathf.Abs(yChange) > threshold*Screen.width){
 					scrolling = true;
 				}

@@ -42,7 +42,7 @@ public class mainMenu : MonoBehaviour {
 		
 		GUI.skin.label.fontSize = (int)((float)Screen.width/15);
 		
-		Rect logoRect = new Rect(0, yPosition - Screen.height/2.5f, (int)cellWidth, (int)cellWidth);
+		Rect logoRect = new Rect(0, yPosition - Screen.height/2.5f, cellWidth, cellWidth);
 		GUI.DrawTexture(logoRect, logoImage);
 	    
 	    Rect fillRect = new Rect(0, yPosition, cellWidth, cellWidth/2);
