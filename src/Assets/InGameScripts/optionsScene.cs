@@ -36,8 +36,8 @@ public class optionsScene : MonoBehaviour {
 		
 		GUI.Label(new Rect(0, yPosition, Screen.width, Screen.height), aboutString);
 		
-		Rect labelRect = new Rect(0, Screen.height/1.2f + yPosition, cellWidth, cellWidth/2);
-		GUI.DrawTexture(labelRect, backImage);
+		Rect backButtonRect = new Rect(0, Screen.height/1.2f + yPosition, cellWidth, cellWidth/2);
+		GUI.DrawTexture(backButtonRect, backImage);
 	}
 	
 	void Update () {
@@ -46,13 +46,13 @@ public class optionsScene : MonoBehaviour {
 		
 		yPosition = Mathf.Lerp(yPosition, yTarget, Time.deltaTime * 3);
 		
-		Rect labelRect = new Rect(0, Screen.height/1.2f + yPosition, cellWidth, cellWidth/2);
+		Rect backButtonRect = new Rect(0, Screen.height/1.2f + yPosition, cellWidth, cellWidth/2);
 		
 		if (Input.GetMouseButtonUp(0)){
-			if (Input.mousePosition.x > labelRect.xMin){
-				if (Input.mousePosition.x < labelRect.xMax){
-					if (Screen.height - Input.mousePosition.y > labelRect.yMin){
-						if (Screen.height - Input.mousePosition.y < labelRect.yMax){
+			if (Input.mousePosition.x > backButtonRect.xMin){
+				if (Input.mousePosition.x < backButtonRect.xMax){
+					if (Screen.height - Input.mousePosition.y > backButtonRect.yMin){
+						if (Screen.height - Input.mousePosition.y < backButtonRect.yMax){
 							deactivate();
 							StartCoroutine(switchLevel(.5f, "mainMenu"));
 						}

@@ -4,7 +4,7 @@ public class importTextBox : MonoBehaviour {
 
 	public importButton importButtonScript; // Reference to importButton
 	public string textboxContent; // String containing relevant level data
-	private TextEditor textContents; // GUI TextEditor for copying and pasting level data in and out of string
+	private TextEditor textEditor; // GUI TextEditor for copying and pasting level data in and out of string
 	public TextMesh textMesh; // Just in case the text editor doesn't work on iOS devices, has a text mesh and switch easier than were a mass installation programmed
 	public GUISkin guiSkin; // Skin sent to GUI for textbox
 	public Color selectionColor, cursorColor;
@@ -16,16 +16,16 @@ public class importTextBox : MonoBehaviour {
 	// Sets texteditor
 	void Awake()
 	{
-		textContents = new TextEditor();
-		textContents.content = new GUIContent(string.Empty);
+		textEditor = new TextEditor();
+		textEditor.content = new GUIContent(string.Empty);
 	}
 	
 	// Sends level data string into the textbox
 	public void putLevelStringIntoTextbox(string levelString)
 	{
-		textContents.SelectAll();
-		textContents.DeleteSelection();
-		textContents.content = new GUIContent(levelString);
+		textEditor.SelectAll();
+		textEditor.DeleteSelection();
+		textEditor.content = new GUIContent(levelString);
 		textboxContent = levelString;
 	}
 	
@@ -50,16 +50,16 @@ public class importTextBox : MonoBehaviour {
 	// Pastes level data string into the textbox from the clipboard
 	public void pasteText()
 	{
-		textContents.SelectAll();
-		textContents.Paste();
-		textboxContent = textContents.content.text;
+		textEditor.SelectAll();
+		textEditor.Paste();
+		textboxContent = textEditor.content.text;
 	}
 	
 	// Copies level data into the string and then the clipboard
 	public void copyText()
 	{
-		textContents.content = new GUIContent(textboxContent);
-		textContents.SelectAll();
-		textContents.Copy();
+		textEditor.content = new GUIContent(textboxContent);
+		textEditor.SelectAll();
+		textEditor.Copy();
 	}
 }
