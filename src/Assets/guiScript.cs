@@ -177,8 +177,8 @@ public class guiScript : MonoBehaviour
         else
         {
             // OPTIONS BUTTON
-            GUI.DrawTexture(new Rect((float)Screen.width - height / 6.5f, height / 30f, height / 8f, height / 8f), this.optionsTexture);
-            if (GUI.Button(new Rect((float)Screen.width - height / 6.5f, height / 30f, height / 8f, height / 8f), string.Empty))
+            GUI.DrawTexture(new Rect(Screen.width - height / 6.5f, height / 30f, height / 8f, height / 8f), this.optionsTexture);
+            if (GUI.Button(new Rect(Screen.width - height / 6.5f, height / 30f, height / 8f, height / 8f), string.Empty))
             {
                 this.paused = true;
                 this.levelSelectButtonTimer = -0.5f;
@@ -215,13 +215,13 @@ public class guiScript : MonoBehaviour
                     this.snakeSelectorScript.snakeList[i].removeBlock();
                 }
                 GUI.skin.label.normal.textColor = new Color(0.7f, 0.7f, 0.7f);
-                GUI.Label(new Rect((float)Screen.width / 4.9f, Screen.height / 20 + i * (height / 12f), height / 15f, height / 15f), (this.snakeSelectorScript.snakeList[i].maxSnakeSize - this.snakeSelectorScript.snakeList[i].blockListIndex).ToString());
+                GUI.Label(new Rect(Screen.width / 4.9f, Screen.height / 20 + i * (height / 12f), height / 15f, height / 15f), (this.snakeSelectorScript.snakeList[i].maxSnakeSize - this.snakeSelectorScript.snakeList[i].blockListIndex).ToString());
                 GUI.skin.label.normal.textColor = Color.white;
-                GUI.Label(new Rect((float)(Screen.width / 5), Screen.height / 21 + i * (height / 12f), height / 15f, height / 15f), (this.snakeSelectorScript.snakeList[i].maxSnakeSize - this.snakeSelectorScript.snakeList[i].blockListIndex).ToString());
+                GUI.Label(new Rect(Screen.width / 5, Screen.height / 21 + i * (height / 12f), height / 15f, height / 15f), (this.snakeSelectorScript.snakeList[i].maxSnakeSize - this.snakeSelectorScript.snakeList[i].blockListIndex).ToString());
             }
             if (this.cubeArrayScript.won)
             {
-                GUI.DrawTexture(new Rect(0f, (float)(Screen.height / 3 - Screen.width / 2), (float)Screen.width, (float)Screen.width), this.winImage);
+                GUI.DrawTexture(new Rect(0f, Screen.height / 3 - Screen.width / 2, Screen.width, Screen.width), this.winImage);
                 if (!this.winVisibilitySwitch)
                 {
                     this.winVisibilitySwitch = true;
@@ -231,8 +231,8 @@ public class guiScript : MonoBehaviour
                         this.invisible = false;
                     }
                 }
-                GUI.DrawTexture(new Rect(Screen.width / 2 - height / 6.666f, (float)(Screen.height / 2), height / 3.333f, height / 6.666f), this.nextButtonTexture);
-                if (GUI.Button(new Rect(Screen.width / 2 - height / 6.666f, (float)(Screen.height / 2), height / 3.333f, height / 6.666f), string.Empty))
+                GUI.DrawTexture(new Rect(Screen.width / 2 - height / 6.666f, Screen.height / 2, height / 3.333f, height / 6.666f), this.nextButtonTexture);
+                if (GUI.Button(new Rect(Screen.width / 2 - height / 6.666f, Screen.height / 2, height / 3.333f, height / 6.666f), string.Empty))
                 {
                     if (this.currentLevelType == guiScript.levelType.CUSTOM)
                     {
@@ -258,8 +258,8 @@ public class guiScript : MonoBehaviour
             }
             if (this.invisible)
             {
-                GUI.DrawTexture(new Rect((float)Screen.width - height / 6.5f, height / 7f, height / 8f, height / 8f), this.visibleTexture);
-                if (GUI.Button(new Rect((float)Screen.width - height / 6.5f, height / 7f, height / 8f, height / 8f), string.Empty))
+                GUI.DrawTexture(new Rect(Screen.width - height / 6.5f, height / 7f, height / 8f, height / 8f), this.visibleTexture);
+                if (GUI.Button(new Rect(Screen.width - height / 6.5f, height / 7f, height / 8f, height / 8f), string.Empty))
                 {
                     foreach (block foundBlock in UnityEngine.Object.FindObjectsOfType(typeof(block)))
                     {
@@ -270,8 +270,8 @@ public class guiScript : MonoBehaviour
             }
             else
             {
-                GUI.DrawTexture(new Rect((float)Screen.width - height / 6.5f, height / 7f, height / 8f, height / 8f), this.invisibleTexture);
-                if (GUI.Button(new Rect((float)Screen.width - height / 6.5f, height / 7f, height / 8f, height / 8f), string.Empty))
+                GUI.DrawTexture(new Rect(Screen.width - height / 6.5f, height / 7f, height / 8f, height / 8f), this.invisibleTexture);
+                if (GUI.Button(new Rect(Screen.width - height / 6.5f, height / 7f, height / 8f, height / 8f), string.Empty))
                 {
                     foreach (block foundBlock in UnityEngine.Object.FindObjectsOfType(typeof(block)))
                     {
