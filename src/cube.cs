@@ -31,14 +31,14 @@ public class cube : MonoBehaviour {
 
 	void Update(){
 
-		Vector3 confettiPos = Vector3.zero;
+		Vector3 bounceOffset = Vector3.zero;
 		if (cubeArrayScript.won) {
 			float bounce = Mathf.Abs(Mathf.Sin((Time.time+index*12)*5))/3.333f;
-			confettiPos = new Vector3(0,bounce,0);
+			bounceOffset = new Vector3(0,bounce,0);
 			transform.localScale = new Vector3(1-bounce/50,1-bounce/50,1-bounce/50);
 		}
 
-		cubeGraphicObject.position = Vector3.Lerp(cubeGraphicObject.position, targetPos+confettiPos , Time.deltaTime * lerpSpeed);
+		cubeGraphicObject.position = Vector3.Lerp(cubeGraphicObject.position, targetPos+bounceOffset , Time.deltaTime * lerpSpeed);
 		cubeGraphicObject.localScale = Vector3.Lerp(cubeGraphicObject.localScale, targetScale , Time.deltaTime * lerpSpeed);
 
 	}

@@ -50,57 +50,57 @@ public class levelDataLoader : MonoBehaviour
             {
                 for (int k = 0; k < size; k++)
                 {
-                    string text = levelString.Substring(20 + k + j * 5 + i * 25, 1).ToUpper();
-                    levelData.blockType blockType = levelData.blockType.NOTHING;
-                    if (text == "A")
+                    string blockCode = levelString.Substring(20 + k + j * 5 + i * 25, 1).ToUpper();
+                    levelData.blockType cellType = levelData.blockType.NOTHING;
+                    if (blockCode == "A")
                     {
-                        blockType = levelData.blockType.NOTHING;
+                        cellType = levelData.blockType.NOTHING;
                     }
-                    else if (text == "B")
+                    else if (blockCode == "B")
                     {
-                        blockType = levelData.blockType.WALL;
+                        cellType = levelData.blockType.WALL;
                     }
-                    else if (text == "C")
+                    else if (blockCode == "C")
                     {
-                        blockType = levelData.blockType.BLUESTART;
+                        cellType = levelData.blockType.BLUESTART;
                     }
-                    else if (text == "D")
+                    else if (blockCode == "D")
                     {
-                        blockType = levelData.blockType.GREENSTART;
+                        cellType = levelData.blockType.GREENSTART;
                     }
-                    else if (text == "E")
+                    else if (blockCode == "E")
                     {
-                        blockType = levelData.blockType.ORANGESTART;
+                        cellType = levelData.blockType.ORANGESTART;
                     }
-                    else if (text == "F")
+                    else if (blockCode == "F")
                     {
-                        blockType = levelData.blockType.PURPLESTART;
+                        cellType = levelData.blockType.PURPLESTART;
                     }
-                    else if (text == "G")
+                    else if (blockCode == "G")
                     {
-                        blockType = levelData.blockType.REDSTART;
+                        cellType = levelData.blockType.REDSTART;
                     }
-                    else if (text == "H")
+                    else if (blockCode == "H")
                     {
-                        blockType = levelData.blockType.BLUETARGET;
+                        cellType = levelData.blockType.BLUETARGET;
                     }
-                    else if (text == "I")
+                    else if (blockCode == "I")
                     {
-                        blockType = levelData.blockType.GREENTARGET;
+                        cellType = levelData.blockType.GREENTARGET;
                     }
-                    else if (text == "J")
+                    else if (blockCode == "J")
                     {
-                        blockType = levelData.blockType.ORANGETARGET;
+                        cellType = levelData.blockType.ORANGETARGET;
                     }
-                    else if (text == "K")
+                    else if (blockCode == "K")
                     {
-                        blockType = levelData.blockType.PURPLETARGET;
+                        cellType = levelData.blockType.PURPLETARGET;
                     }
-                    else if (text == "L")
+                    else if (blockCode == "L")
                     {
-                        blockType = levelData.blockType.REDTARGET;
+                        cellType = levelData.blockType.REDTARGET;
                     }
-                    base.GetComponent<levelData>().blockArray[i, j, k] = blockType;
+                    base.GetComponent<levelData>().blockArray[i, j, k] = cellType;
                 }
             }
         }
@@ -109,14 +109,12 @@ public class levelDataLoader : MonoBehaviour
         if (levelTypeCode == "0")
         {
             this.levelGuiScript.currentLevelType = guiScript.levelType.STORY;
-            return;
         }
-        if (levelTypeCode == "1")
+        else if (levelTypeCode == "1")
         {
             this.levelGuiScript.currentLevelType = guiScript.levelType.CUSTOM;
-            return;
         }
-        if (levelTypeCode == "2")
+        else if (levelTypeCode == "2")
         {
             this.levelGuiScript.currentLevelType = guiScript.levelType.EDITTEST;
         }

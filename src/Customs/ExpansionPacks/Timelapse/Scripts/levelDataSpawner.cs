@@ -117,7 +117,7 @@ public class levelDataSpawner : MonoBehaviour {
 	}
 
 	void changeFloor () {
-		if (GetComponent<levelData>().groundColor == 0) {
+		if (GetComponent<levelData>().groundColor == levelData.colorType.LIGHT) {
 			floor.renderer.material.color = lightColor;
 		}
 		else {
@@ -126,15 +126,15 @@ public class levelDataSpawner : MonoBehaviour {
 
 		floor.renderer.material.mainTexture = wallTextures[(int)GetComponent<levelData>().blockTexture];
 
-		foreach (GameObject temp in sides) {
-			if (GetComponent<levelData>().wallColor == 0) {
-				temp.renderer.material.color = lightColor;
+		foreach (GameObject side in sides) {
+			if (GetComponent<levelData>().wallColor == levelData.colorType.LIGHT) {
+				side.renderer.material.color = lightColor;
 			}
 			else {
-				temp.renderer.material.color = darkColor;
+				side.renderer.material.color = darkColor;
 			}
 
-			temp.renderer.material.mainTexture = wallTextures[(int)GetComponent<levelData>().blockTexture];
+			side.renderer.material.mainTexture = wallTextures[(int)GetComponent<levelData>().blockTexture];
 		}
 	}
 
