@@ -67,7 +67,7 @@ public class levelGUI : MonoBehaviour {
 									"What a pro!",
 									"You did pretty well."};
 									
-		return randomCongrats[(int)Random.Range(0,randomCongrats.Length)];
+		return randomCongrats[Random.Range(0,randomCongrats.Length)];
 	}
 	
     void OnPoopy() {

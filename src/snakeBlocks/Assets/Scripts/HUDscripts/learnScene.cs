@@ -112,7 +112,7 @@ public class learnScene : MonoBehaviour
     {
         GUI.skin = this.guiSkin;
 
-        float screenWidth = (float)Screen.width;
+        float screenWidth = Screen.width;
         float buttonWidth = screenWidth/4.5f;
 
         GUI.skin.label.fontSize = (int)(screenWidth/18.0f);
@@ -127,7 +127,7 @@ public class learnScene : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float screenWidth = (float)Screen.width;
+        float screenWidth = Screen.width;
         float buttonWidth = screenWidth/3;
         this.yPosition = Mathf.Lerp(this.yPosition, this.yTarget, Time.deltaTime*3);
 
