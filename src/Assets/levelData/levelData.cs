@@ -112,36 +112,36 @@ public class levelData : MonoBehaviour
             if (this.numBlocks[i] >= 0)
             {
                 noSnakesUsed = false;
-                Vector3 vector = this.targetPositions[i];
+                Vector3 targetPos = this.targetPositions[i];
                 if (i == 0)
                 {
-                    if (this.blockArray[(int)vector.x, (int)vector.y, (int)vector.z] != levelData.blockType.BLUESTART)
+                    if (this.blockArray[(int)targetPos.x, (int)targetPos.y, (int)targetPos.z] != levelData.blockType.BLUESTART)
                     {
                         return false;
                     }
                 }
                 else if (i == 1)
                 {
-                    if (this.blockArray[(int)vector.x, (int)vector.y, (int)vector.z] != levelData.blockType.GREENSTART)
+                    if (this.blockArray[(int)targetPos.x, (int)targetPos.y, (int)targetPos.z] != levelData.blockType.GREENSTART)
                     {
                         return false;
                     }
                 }
                 else if (i == 2)
                 {
-                    if (this.blockArray[(int)vector.x, (int)vector.y, (int)vector.z] != levelData.blockType.ORANGESTART)
+                    if (this.blockArray[(int)targetPos.x, (int)targetPos.y, (int)targetPos.z] != levelData.blockType.ORANGESTART)
                     {
                         return false;
                     }
                 }
                 else if (i == 3)
                 {
-                    if (this.blockArray[(int)vector.x, (int)vector.y, (int)vector.z] != levelData.blockType.PURPLESTART)
+                    if (this.blockArray[(int)targetPos.x, (int)targetPos.y, (int)targetPos.z] != levelData.blockType.PURPLESTART)
                     {
                         return false;
                     }
                 }
-                else if (i == 4 && this.blockArray[(int)vector.x, (int)vector.y, (int)vector.z] != levelData.blockType.REDSTART)
+                else if (i == 4 && this.blockArray[(int)targetPos.x, (int)targetPos.y, (int)targetPos.z] != levelData.blockType.REDSTART)
                 {
                     return false;
                 }
@@ -272,11 +272,10 @@ public class levelData : MonoBehaviour
 
     public void replaceLevelStringCharacters(int index, string characters)
     {
-        int length = characters.Length;
-        string text = this.levelString.Substring(0, index);
-        text += characters;
-        text += this.levelString.Substring(index + length);
-        this.levelString = text;
+        string newLevelString = this.levelString.Substring(0, index);
+        newLevelString += characters;
+        newLevelString += this.levelString.Substring(index + characters.Length);
+        this.levelString = newLevelString;
     }
 
     public void loadDataFromString(string levelString)
@@ -291,62 +290,62 @@ public class levelData : MonoBehaviour
             {
                 for (int k = 0; k < size; k++)
                 {
-                    string text = levelString.Substring(k + j * 5 + i * 25, 1).ToUpper();
-                    levelData.blockType blockType = levelData.blockType.NOTHING;
-                    if (text == "A")
+                    string blockCode = levelString.Substring(k + j * 5 + i * 25, 1).ToUpper();
+                    levelData.blockType cellType = levelData.blockType.NOTHING;
+                    if (blockCode == "A")
                     {
-                        blockType = levelData.blockType.NOTHING;
+                        cellType = levelData.blockType.NOTHING;
                     }
-                    else if (text == "B")
+                    else if (blockCode == "B")
                     {
-                        blockType = levelData.blockType.WALL;
+                        cellType = levelData.blockType.WALL;
                     }
-                    else if (text == "C")
+                    else if (blockCode == "C")
                     {
-                        blockType = levelData.blockType.BLUESTART;
+                        cellType = levelData.blockType.BLUESTART;
                     }
-                    else if (text == "D")
+                    else if (blockCode == "D")
                     {
-                        blockType = levelData.blockType.GREENSTART;
+                        cellType = levelData.blockType.GREENSTART;
                     }
-                    else if (text == "E")
+                    else if (blockCode == "E")
                     {
-                        blockType = levelData.blockType.ORANGESTART;
+                        cellType = levelData.blockType.ORANGESTART;
                     }
-                    else if (text == "F")
+                    else if (blockCode == "F")
                     {
-                        blockType = levelData.blockType.PURPLESTART;
+                        cellType = levelData.blockType.PURPLESTART;
                     }
-                    else if (text == "G")
+                    else if (blockCode == "G")
                     {
-                        blockType = levelData.blockType.REDSTART;
+                        cellType = levelData.blockType.REDSTART;
                     }
-                    else if (text == "H")
+                    else if (blockCode == "H")
                     {
-                        blockType = levelData.blockType.BLUETARGET;
-                        this.targetPositions[0] = new Vector3((float)i, (float)j, (float)k);
+                        cellType = levelData.blockType.BLUETARGET;
+                        this.targetPositions[0] = new Vector3(i, j, k);
                     }
-                    else if (text == "I")
+                    else if (blockCode == "I")
                     {
-                        blockType = levelData.blockType.GREENTARGET;
-                        this.targetPositions[1] = new Vector3((float)i, (float)j, (float)k);
+                        cellType = levelData.blockType.GREENTARGET;
+                        this.targetPositions[1] = new Vector3(i, j, k);
                     }
-                    else if (text == "J")
+                    else if (blockCode == "J")
                     {
-                        blockType = levelData.blockType.ORANGETARGET;
-                        this.targetPositions[2] = new Vector3((float)i, (float)j, (float)k);
+                        cellType = levelData.blockType.ORANGETARGET;
+                        this.targetPositions[2] = new Vector3(i, j, k);
                     }
-                    else if (text == "K")
+                    else if (blockCode == "K")
                     {
-                        blockType = levelData.blockType.PURPLETARGET;
-                        this.targetPositions[3] = new Vector3((float)i, (float)j, (float)k);
+                        cellType = levelData.blockType.PURPLETARGET;
+                        this.targetPositions[3] = new Vector3(i, j, k);
                     }
-                    else if (text == "L")
+                    else if (blockCode == "L")
                     {
-                        blockType = levelData.blockType.REDTARGET;
-                        this.targetPositions[4] = new Vector3((float)i, (float)j, (float)k);
+                        cellType = levelData.blockType.REDTARGET;
+                        this.targetPositions[4] = new Vector3(i, j, k);
                     }
-                    this.blockArray[i, j, k] = blockType;
+                    this.blockArray[i, j, k] = cellType;
                 }
             }
         }
@@ -385,26 +384,26 @@ public class levelData : MonoBehaviour
             }
         }
         this.clearArray();
-        string text = string.Empty;
+        string defaultLevelString = string.Empty;
         for (int i = 0; i < 125; i++)
         {
-            text += "A";
+            defaultLevelString += "A";
         }
-        text += "0";
-        text += "0";
-        text += "0";
-        text += "0";
-        text += "0";
-        text += "325";
-        text += "0";
-        text += "0";
-        text += "-1";
-        text += "-1";
-        text += "-1";
-        text += "-1";
-        text += "-1";
-        text += "My Level";
-        string levelString = text;
+        defaultLevelString += "0";
+        defaultLevelString += "0";
+        defaultLevelString += "0";
+        defaultLevelString += "0";
+        defaultLevelString += "0";
+        defaultLevelString += "325";
+        defaultLevelString += "0";
+        defaultLevelString += "0";
+        defaultLevelString += "-1";
+        defaultLevelString += "-1";
+        defaultLevelString += "-1";
+        defaultLevelString += "-1";
+        defaultLevelString += "-1";
+        defaultLevelString += "My Level";
+        string levelString = defaultLevelString;
         if (this.spawnAtStart)
         {
             if (PlayerPrefs.HasKey("levelString"))
