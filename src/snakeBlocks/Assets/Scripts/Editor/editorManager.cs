@@ -300,16 +300,16 @@ public class editorManager : MonoBehaviour
         bool[] snakeBool = new bool[5];
         for(int i = 0; i < 125; i++)
         {
-            string bin = levelDataScript.levelString.Substring(i, 1);
-            if(bin == "C")
+            string blockCode = levelDataScript.levelString.Substring(i, 1);
+            if(blockCode == "C")
                 snakeBool[0] = true;
-            else if(bin == "D")
+            else if(blockCode == "D")
                 snakeBool[1] = true;
-            else if(bin == "E")
+            else if(blockCode == "E")
                 snakeBool[2] = true;
-            else if(bin == "F")
+            else if(blockCode == "F")
                 snakeBool[3] = true;
-            else if(bin == "G")
+            else if(blockCode == "G")
                 snakeBool[4] = true;
         }
 

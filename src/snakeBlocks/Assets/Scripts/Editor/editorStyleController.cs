@@ -52,14 +52,14 @@ public class editorStyleController : MonoBehaviour
         }
 
         //@refresh background styles
-        Vector2 temp1 = backgroundObject1.renderer.material.mainTextureOffset;
-        Vector2 temp2 = backgroundObject2.renderer.material.mainTextureOffset;
+        Vector2 background1Offset = backgroundObject1.renderer.material.mainTextureOffset;
+        Vector2 background2Offset = backgroundObject2.renderer.material.mainTextureOffset;
 
         backgroundObject1.renderer.material = backgroundMaterials[(int)levelDataScript.backgroundColor];
         backgroundObject2.renderer.material = backgroundMaterials[(int)levelDataScript.backgroundColor];
 
-        backgroundObject1.renderer.material.mainTextureOffset = temp1;
-        backgroundObject2.renderer.material.mainTextureOffset = temp2;
+        backgroundObject1.renderer.material.mainTextureOffset = background1Offset;
+        backgroundObject2.renderer.material.mainTextureOffset = background2Offset;
 
         cam.backgroundColor = backgroundColors[(int)levelDataScript.backgroundColor];
 
@@ -82,21 +82,21 @@ public class editorStyleController : MonoBehaviour
         //background
         levelDataScript.replaceLevelStringCharacters( 129, ((int)levelDataScript.backgroundColor).ToString() );
         //light
-        string temp3;
+        string lightAngleString;
         if( levelDataScript.lightAngle < 10 )
-            temp3 = "00" + levelDataScript.lightAngle.ToString();
+            lightAngleString = "00" + levelDataScript.lightAngle.ToString();
         else if( levelDataScript.lightAngle < 100 )
-            temp3 = "0" + levelDataScript.lightAngle.ToString();
+            lightAngleString = "0" + levelDataScript.lightAngle.ToString();
         else
-            temp3 = levelDataScript.lightAngle.ToString();
-        levelDataScript.replaceLevelStringCharacters( 130, temp3 );
+            lightAngleString = levelDataScript.lightAngle.ToString();
+        levelDataScript.replaceLevelStringCharacters( 130, lightAngleString );
 
         mainLight.transform.rotation = Quaternion.Euler( 45, levelDataScript.lightAngle, 0 );
 
-        string temp = "0";
+        string floatingString = "0";
         if(levelDataScript.floating)
-            temp = "1";
-        levelDataScript.replaceLevelStringCharacters( 133, temp );
+            floatingString = "1";
+        levelDataScript.replaceLevelStringCharacters( 133, floatingString );
 
 
     }
