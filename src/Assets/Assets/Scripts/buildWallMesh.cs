@@ -153,11 +153,11 @@ public class buildWallMesh : MonoBehaviour {
 	
 	public void constructWalls(levelData.blockType[,,] array) {
 		mesh= new Mesh();
-		levelData.blockType emptyBlock=levelData.blockType.WALL;
+		levelData.blockType wallBlock=levelData.blockType.WALL;
 		for(int x=0;x<5;x++) {
 			for(int y=0;y<5;y++) {
 				for(int z=0;z<5;z++) {
-					if(array[x,y,z]==emptyBlock) {
+					if(array[x,y,z]==wallBlock) {
 						
 						GameObject cube=(GameObject)Instantiate(wallCubePrefab,new Vector3(x,y,z),Quaternion.identity);
 						Destroy(cube,2.0f);
@@ -165,37 +165,37 @@ public class buildWallMesh : MonoBehaviour {
 						
 						if(y==4) { // TOP
 							addSide(Vector3.up,new Vector3(x,y,z));
-						} else if(array[x,y+1,z]!=emptyBlock) {
+						} else if(array[x,y+1,z]!=wallBlock) {
 							addSide(Vector3.up,new Vector3(x,y,z));
 						}
 						
 						if(y==0) { // BOTTOM
 							addSide(Vector3.down,new Vector3(x,y,z));
-						} else if(array[x,y-1,z]!=emptyBlock) {
+						} else if(array[x,y-1,z]!=wallBlock) {
 							addSide(Vector3.down,new Vector3(x,y,z));
 						}
 
 						if(x==0) { // WEST
 							addSide(Vector3.left,new Vector3(x,y,z));
-						} else if(array[x-1,y,z]!=emptyBlock) {
+						} else if(array[x-1,y,z]!=wallBlock) {
 							addSide(Vector3.left,new Vector3(x,y,z));
 						}
 						
 						if(x==4) { // EAST
 							addSide(Vector3.right,new Vector3(x,y,z));
-						} else if(array[x+1,y,z]!=emptyBlock) {
+						} else if(array[x+1,y,z]!=wallBlock) {
 							addSide(Vector3.right,new Vector3(x,y,z));
 						}
 
 						if(z==4) { // NORTH
 							addSide(Vector3.forward,new Vector3(x,y,z));
-						} else if(array[x,y,z+1]!=emptyBlock) {
+						} else if(array[x,y,z+1]!=wallBlock) {
 							addSide(Vector3.forward,new Vector3(x,y,z));
 						}
 
 						if(z==0) { // SOUTH
 							addSide(Vector3.back,new Vector3(x,y,z));
-						} else if(array[x,y,z-1]!=emptyBlock) {
+						} else if(array[x,y,z-1]!=wallBlock) {
 							addSide(Vector3.back,new Vector3(x,y,z));
 						}
 

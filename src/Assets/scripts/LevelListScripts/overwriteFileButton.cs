@@ -17,9 +17,9 @@ public class overwriteFileButton : MonoBehaviour {
 	
 	private void overwriteFile(string levelToOverwrite)
 	{
-		string levelData = levelToOverwrite.Substring(145);
+		string levelName = levelToOverwrite.Substring(145);
 		string currentLevelData = PlayerPrefs.GetString("editorLevel");
-		currentLevelData = currentLevelData.Substring(0,145) + levelData;
+		currentLevelData = currentLevelData.Substring(0,145) + levelName;
 		
 		parentButton.saveManagerScript.fileHandlingScript.overwriteSaveFile(parentButton.fileNum, currentLevelData);
 	}
