@@ -10,7 +10,7 @@ public class levelEditorDataSpawner : MonoBehaviour {
 		for (int i = 0; i < 5; i++) {
 			for (int j = 0; j < 5; j++) {
 				for (int k = 0; k < 5; k++) {
-					GameObject tempWall = Instantiate(builderCubePrefab, new Vector3(i,j,k), Quaternion.identity) as GameObject;
+					Instantiate(builderCubePrefab, new Vector3(i,j,k), Quaternion.identity);
 				}
 			}
 		}
