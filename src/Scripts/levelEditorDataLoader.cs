@@ -22,10 +22,10 @@ public class levelEditorDataLoader : MonoBehaviour {
 
 		int width = 5;
 
-		for (int z = 0; z < width; z++) {
+		for (int x = 0; x < width; x++) {
 			for (int y = 0; y < width; y++) {
-				for (int x = 0; x < width; x++) {
-					int i = 20 + x + 5*y + 25*z;
+				for (int z = 0; z < width; z++) {
+					int i = 20 + z + 5*y + 25*x;
 					string s = levelString.Substring(i, 1).ToUpper();
 
 					levelData.blockType type = levelData.blockType.NOTHING;
@@ -67,7 +67,7 @@ public class levelEditorDataLoader : MonoBehaviour {
 						type = levelData.blockType.REDTARGET;
 					}
 
-					levelDataScript.blockArray[z, y, x] = type;
+					levelDataScript.blockArray[x, y, z] = type;
 				}
 			}
 		}
