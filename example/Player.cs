@@ -101,10 +101,11 @@ public class Player {
 		Vector3 world = go.transform.position;
 		BoxCollider box = go.GetComponent<BoxCollider>();
 		if (box) world = go.transform.TransformPoint(box.center);
-		Camera best = Camera.main;
+		Camera best = null;
 		foreach (Camera cam in UnityEngine.Object.FindObjectsOfType<Camera>()) {
 			if ((cam.cullingMask & (1 << go.layer)) != 0 && cam.depth >= (best ? best.depth : float.MinValue)) best = cam;
 		}
+		if (!best) best = Camera.main;
 		return best.WorldToScreenPoint(world);
 	}
 

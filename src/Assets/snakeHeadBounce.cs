@@ -17,9 +17,9 @@ public class snakeHeadBounce : MonoBehaviour {
 	void LateUpdate () {
 		currentPos = snakeControllerScript.snakeHeads[snakeIndex].transform.position;
 		if (levelDataScript.won) {
-			float yPosition = Mathf.Abs(Mathf.Sin((Time.time + (snakeLength / 10)) * 5))/3.5f;
+			float yPosition = Mathf.Abs(Mathf.Sin((Time.time + (snakeLength / 10f)) * 5))/3.5f;
 			transform.position = currentPos + new Vector3(0, yPosition, 0);
-			float scale = Mathf.Abs(Mathf.Sin((Time.time + (snakeLength / 10)) * 5))/30f;
+			float scale = Mathf.Abs(Mathf.Sin((Time.time + (snakeLength / 10f)) * 5))/30f;
 			transform.localScale = new Vector3(1 - scale, 1 - scale, 1 - scale);
 		}
 	}

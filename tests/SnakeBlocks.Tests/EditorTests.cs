@@ -47,6 +47,12 @@ public class EditorTests {
 		Assert.Equal("diagonalLight", manager.editorCubeArray[2, 0, 2].renderer.material.name);
 		Assert.False(GameObject.Find("platformFloor").renderer.enabled);
 		Assert.Equal(new Color(0.8f, 1, 0.8f), Camera.main.backgroundColor);
+
+		// dragging with Alt held turns the light 10 degrees a step, from 325 on past 360 without losing the rest
+		Input.SetKey(KeyCode.LeftAlt, true);
+		g.player.Drag(new Vector3(50, 600), 50, 0);
+		Input.SetKey(KeyCode.LeftAlt, false);
+		Assert.Equal("065", data.levelString.Substring(130, 3));
 		string level = data.levelString;
 
 		g.Run("press PLAY >");

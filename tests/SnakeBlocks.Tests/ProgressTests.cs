@@ -115,6 +115,18 @@ public class ProgressTests {
 		shown = g.Shown();
 		Assert.Contains("texture: checkboxEmpty\n  label: " + Name(0), shown);
 		Assert.DoesNotContain(Name(1), shown);
+
+		// a tap whose finger drifts a little is still a tap, in the list of packs and in a pack
+		g.Run("load levelSelect");
+		DriftingTap(g, "1   SNAKE");
+		DriftingTap(g, Name(0));
+		Assert.Contains("text levelTitle: " + Name(0), g.Shown());
+	}
+
+	// presses a drawn label while the finger moves 100 pixels down the screen
+	static void DriftingTap(Game g, string label) {
+		Rect r = GUI.drawn.First(i => i.text == label).rect;
+		g.player.Drag(new Vector3(r.x + 10, Screen.height - r.y - r.height / 2), 0, -100);
 	}
 
 	[Fact]

@@ -60,13 +60,16 @@ public class StoryTests {
 
 	[Fact]
 	public void LevelIsWonOnlyWhenEverySnakeRestsOnItsTarget() {
-		Game g = Play(Game.Level("C000 H002 G400 L402", new[] { 2, -1, -1, -1, 2 }, "BOTH"));
+		Game g = Play(Game.Level("C000 H002 G400 L402", new[] { 2, -1, -1, -1, 4 }, "BOTH"));
 		levelData data = g.Find<levelData>();
 		g.Grow("blueStart", 0, 0, 1).Grow("blueStart", 0, 0, 1);
 		Assert.False(data.won);
 		Assert.DoesNotContain("levelCompleteText", g.Shown());
 		g.Grow("redStart", 0, 0, 1).Grow("redStart", 0, 0, 1);
 		Assert.True(data.won);
+		// snakes of different lengths bounce out of step
+		float[] bounces = Object.FindObjectsOfType<snakeHeadBounce>().Select(h => h.transform.position.y - h.snakeControllerScript.snakeHeads[h.snakeIndex].transform.position.y).ToArray();
+		Assert.NotEqual(bounces[0], bounces[1]);
 		g.Run("tap snakeButton5");
 		Assert.Equal(levelData.blockType.REDSTART, data.blockArray[4, 0, 2]);
 	}

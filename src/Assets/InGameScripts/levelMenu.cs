@@ -185,7 +185,7 @@ public class levelMenu : MonoBehaviour {
 					}
 				}
 			}
-			if (Input.GetMouseButton(0)){
+			if (Input.GetMouseButton(0) && i == -1){ //once a frame, not once a row
 				yChange += Input.GetAxis("Mouse Y");
 				float threshold = 0.075f;
 				if (Mathf.Abs(yChange) > threshold*Screen.width){

@@ -102,7 +102,7 @@ public class mainMenu : MonoBehaviour {
 					}
 				}
 			}
-			rect = new Rect(0, yPosition + cellWidth/4, cellWidth/2, cellWidth/4);
+			rect = new Rect(0, yPosition + cellWidth/4, cellWidth/2, cellWidth/2.25f - cellWidth/4);
 			if (Input.mousePosition.x > rect.xMin){
 				if (Input.mousePosition.x < rect.xMax){
 					if (Screen.height - Input.mousePosition.y > rect.yMin){
@@ -113,7 +113,7 @@ public class mainMenu : MonoBehaviour {
 					}
 				}
 			}
-			rect = new Rect(cellWidth/2, yPosition + cellWidth/4, cellWidth/2, cellWidth/4);
+			rect = new Rect(cellWidth/2, yPosition + cellWidth/4, cellWidth/2, cellWidth/2.25f - cellWidth/4);
 			if (Input.mousePosition.x > rect.xMin){
 				if (Input.mousePosition.x < rect.xMax){
 					if (Screen.height - Input.mousePosition.y > rect.yMin){
@@ -124,7 +124,7 @@ public class mainMenu : MonoBehaviour {
 					}
 				}
 			}
-			rect = new Rect(0, yPosition + cellWidth/2.25f, cellWidth/2, cellWidth/4);
+			rect = new Rect(0, yPosition + cellWidth/2.25f, cellWidth/2, cellWidth/1.5f - cellWidth/2.25f);
 			if (Input.mousePosition.x > rect.xMin){
 				if (Input.mousePosition.x < rect.xMax){
 					if (Screen.height - Input.mousePosition.y > rect.yMin){
@@ -135,7 +135,7 @@ public class mainMenu : MonoBehaviour {
 					}
 				}
 			}
-			rect = new Rect(cellWidth/2, yPosition + cellWidth/2.25f, cellWidth/2, cellWidth/4);
+			rect = new Rect(cellWidth/2, yPosition + cellWidth/2.25f, cellWidth/2, cellWidth/1.5f - cellWidth/2.25f);
 			if (Input.mousePosition.x > rect.xMin){
 				if (Input.mousePosition.x < rect.xMax){
 					if (Screen.height - Input.mousePosition.y > rect.yMin){

@@ -430,9 +430,9 @@ public class editorGUI : MonoBehaviour {
 		if ((Input.GetKey(KeyCode.LeftAlt) && Input.GetMouseButton(0)) || Input.touchCount >= 3) {
 			levelDataScript.lightAngle += (int)(Input.GetAxis("Mouse X")*20);
 			if (levelDataScript.lightAngle >= 360) {
-				levelDataScript.lightAngle = 0;
-			} else if (levelDataScript.lightAngle <= 0) {
-				levelDataScript.lightAngle = 360;
+				levelDataScript.lightAngle -= 360;
+			} else if (levelDataScript.lightAngle < 0) {
+				levelDataScript.lightAngle += 360;
 			}
 			editorStyleScript.refreshStyle(); //function change light
 		}
